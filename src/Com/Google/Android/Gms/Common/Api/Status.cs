@@ -1,0 +1,14 @@
+#if (! UNITY_ANDROID || UNITY_EDITOR)
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public interface Result
+    {
+        Status getStatus();
+    }
+
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult( R p0);
+    }
+}
+#endif

@@ -793,6 +793,7 @@ public class AimManager : MonoBehaviour
             }
 
             GameObject obj = hit.transform.gameObject;            
+            string stPrevPressName = GameFlow.Flow.stPressName;
             GameFlow.Flow.stPressName = obj.name;
             GameFlow.Flow.PressTransform = obj.transform;
             GameFlow.Flow.PressObject = obj;
@@ -1008,13 +1009,13 @@ public class AimManager : MonoBehaviour
 
                 // Gaze moving to a different object releases the previous press and removes its
                 // outline before the new press starts.
-                if (!string.Equals(GameFlow.Flow.stPressName, string.Empty) && !string.Equals(GameFlow.Flow.stPressName, obj.name))
+                if (!string.Equals(stPrevPressName, string.Empty) && !string.Equals(stPrevPressName, obj.name))
                 {
                     GameFlow.Flow.onReleaseBtn();
                     GameFlow.Flow.outlineControl.ReleaseObject();
                 }
 
-                if (!string.Equals(GameFlow.Flow.stPressName, string.Empty) && !string.Equals(GameFlow.Flow.stPressName, obj.name))
+                if (!string.Equals(stPrevPressName, string.Empty) && !string.Equals(stPrevPressName, obj.name))
                 {
                     GameFlow.Flow.onReleaseBtn();
                 }
@@ -1636,30 +1637,7 @@ public class AimManager : MonoBehaviour
                             }
                             else
                             {
-                                // End-of-episode reset. Collected and loaded evidence are cleared,
-                                // counters and the search item are zeroed, bGameEnd is set and
-                                // channels 3 and 4 are paused, all before Office1 loads. The same
-                                // block appears in every exit path.
-                                GameFlow.Flow.AllEvidenceGet = false;
-                                GameFlow.Flow.AllEvidenceGetOffice = false;
-                                GameFlow.Flow.CallCheck = false;
-                                CsvLoading.Csv.GetEpisodeEvidenceData.Clear();
-                                CsvLoading.Csv.EpisodeEvidenceData.Clear();
-                                GameFlow.Flow.TrueEvidences = 0;
-                                GameFlow.Flow.TrueSuggestEvidences = 0;
-                                GameFlow.Flow.CurrentTrueSuggestEvidence = false;
-                                GameFlow.Flow.EvidenceSearchItemUsed = false;
-                                GameFlow.Flow.EvidenceSearchItem = 0;
-                                GameFlow.Flow.bGameEnd = true;
-
-                                SoundManager.Audio.SoundPause(3);
-                                SoundManager.Audio.SoundPause(4);
-                                GameFlow.Flow.InGameStep = 0;
-                                GameFlow.Flow.SetGameState(GameFlow.GameFlowState.EpisodeSelect);
-                                GameFlow.Flow.SetInGameState(InGameState.Base);
-
-
-                                SceneManager.LoadSceneAsync("Office1");
+                                EpisodeEndToOffice();
                             }
                         }
 
@@ -2370,7 +2348,7 @@ public class AimManager : MonoBehaviour
 
                 if (CameraManagerObj.GetComponent<ColliderActive>().WayPointObj[i].activeSelf)
                 {
-                    if(CameraManagerObj.GetComponent<ColliderActive>().WayPointObj[i].transform.FindChild("way_point_ani").gameObject != null)
+                    if(CameraManagerObj.GetComponent<ColliderActive>().WayPointObj[i].transform.FindChild("way_point_ani") != null)
                     CameraManagerObj.GetComponent<ColliderActive>().WayPointObj[i].transform.FindChild("way_point_ani").gameObject.SetActive(false);
                 }
             }
@@ -3362,6 +3340,34 @@ public class AimManager : MonoBehaviour
         // 조작 딜레이
         GameFlow.Flow.AimCheck = true;
         GameFlow.Flow.startTime = System.DateTime.Now;
+    }
+
+    /// <summary>
+    /// End-of-episode reset. Collected and loaded evidence are cleared, counters and the search
+    /// item are zeroed, bGameEnd is set and channels 3 and 4 are paused, all before Office1 loads.
+    /// The same block appears in every exit path; EpisodeEnd and the epilogue's end call this one.
+    /// </summary>
+    public void EpisodeEndToOffice()
+    {
+        GameFlow.Flow.AllEvidenceGet = false;
+        GameFlow.Flow.AllEvidenceGetOffice = false;
+        GameFlow.Flow.CallCheck = false;
+        CsvLoading.Csv.GetEpisodeEvidenceData.Clear();
+        CsvLoading.Csv.EpisodeEvidenceData.Clear();
+        GameFlow.Flow.TrueEvidences = 0;
+        GameFlow.Flow.TrueSuggestEvidences = 0;
+        GameFlow.Flow.CurrentTrueSuggestEvidence = false;
+        GameFlow.Flow.EvidenceSearchItemUsed = false;
+        GameFlow.Flow.EvidenceSearchItem = 0;
+        GameFlow.Flow.bGameEnd = true;
+
+        SoundManager.Audio.SoundPause(3);
+        SoundManager.Audio.SoundPause(4);
+        GameFlow.Flow.InGameStep = 0;
+        GameFlow.Flow.SetGameState(GameFlow.GameFlowState.EpisodeSelect);
+        GameFlow.Flow.SetInGameState(InGameState.Base);
+
+        SceneManager.LoadSceneAsync("Office1");
     }
 
     public void DoorMove()

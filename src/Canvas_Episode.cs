@@ -168,7 +168,7 @@ public class Canvas_Episode : MonoBehaviour {
 		// The row holds three cards and bSelect is indexed by card slot (SelectNum % 3). The first
 		// tap on a card only highlights it; a second tap on the already highlighted card acts on
 		// it.
-		if(Canvas_EpisodeSelect.Canvas_EpSelect.bSelect[SelectNum] == false){
+		if(Canvas_EpisodeSelect.Canvas_EpSelect.bSelect[SelectNum % 3] == false){
 			// Every slot is cleared before one is set, so at most one card stays highlighted. The
 			// close animation plays only on the card that was open.
 			for(int i = 0; i < 3; i++){

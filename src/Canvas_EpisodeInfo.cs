@@ -489,6 +489,10 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 
 	public void SetBoxCollider(bool active)
 	{
+		for (int i = 0; i < this.EpisodeInfoColliderObj.Length; i++)
+		{
+			this.EpisodeInfoColliderObj[i].GetComponent<BoxCollider>().enabled = active;
+		}
 	}
 
 	public void SelectPointOut(int num)

@@ -78,10 +78,18 @@ public class Canvas_EvidencePopup : MonoBehaviour
 
 	private void DrawLine(float time)
 	{
+		this.line.fillAmount = time;
 	}
 
 	private void DrawText(float time)
 	{
+		// The labels fade in through their alpha.
+		for (int i = 0; i < this.EvidenceDetailLabel.Length; i++)
+		{
+			Color color = this.EvidenceDetailLabel[i].color;
+			color.a = time;
+			this.EvidenceDetailLabel[i].color = color;
+		}
 	}
 
 	private void CalcObjectRotationX(Transform objTransform)

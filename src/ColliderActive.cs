@@ -112,6 +112,27 @@ public class ColliderActive : MonoBehaviour
 
     public void AllActiveOff(string name)
     {
+        // The collider of the object named name, if any, is left as it is.
+        for (int i = 0 ; i < 10 ; i++)
+        {
+            if (ColliderObj[i] != null && ColliderObj[i].name != name)
+            {
+                ColliderObj[i].GetComponent<BoxCollider>().enabled = false;
+            }
+            if (WayPointObj[i] != null && WayPointObj[i].name != name)
+            {
+                WayPointObj[i].GetComponent<BoxCollider>().enabled = false;
+            }
+        }
+        if (EvidenceSearchObj.name != name)
+        {
+            EvidenceSearchObj.GetComponent<BoxCollider>().enabled = false;
+        }
+        GameObject menuObj = GameFlow.Flow.canvas_InGameMenu.GetComponent<Canvas_InGameMenu>().BaseMenuObj;
+        if (menuObj.name != name)
+        {
+            menuObj.GetComponent<BoxCollider>().enabled = false;
+        }
     }
 
     public void AllActiveOn()

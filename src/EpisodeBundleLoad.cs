@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using GameFlow;
+using static GameFlow;
 using AssetBundles;
 
 public class EpisodeBundleLoad : MonoBehaviour {

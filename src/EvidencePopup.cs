@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameFlow;
 using UnityEngine;
 
 public class EvidencePopup : MonoBehaviour

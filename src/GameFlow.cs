@@ -149,8 +149,6 @@ public class GameFlow : MonoBehaviour {
 	private static GameFlow flow = null;
 	/// <summary>
 	/// Lazily creates a GameFlow object, plus an AimManager, when no instance is registered yet.
-	/// The static field is only assigned in Start, so the first call can still return null until
-	/// that Start has run.
 	/// </summary>
 	public static GameFlow Flow
 	{
@@ -161,6 +159,7 @@ public class GameFlow : MonoBehaviour {
 				GameObject tempObj = new GameObject("GameFlow",typeof(GameFlow));
 
 				tempObj.AddComponent<AimManager>();
+				flow = tempObj.GetComponent<GameFlow>();
 			}
 			return flow;
 		}
@@ -756,30 +755,43 @@ public class GameFlow : MonoBehaviour {
 
 	public void SetPoint(int point)
 	{
+		GamePoint = point;
 	}
 
 	public void SetTutorial(int type)
 	{
+		// type counts the finished tutorials 0 to 2.
+		for(int count = 0; count < 3; count++)
+		{
+			Tutorial[count] = count < type;
+		}
 	}
 
 	public void SetFirstEpisodeClear(int type)
 	{
+		// Type 0 until the first-shop bonus is given; the episode-open tutorial runs from the
+		// first clear until then.
+		EpisodeOpenTutorial = type == 0 && ClearEpisodeCount > 0;
 	}
 
 	public void SetEpisodeOpen(int type)
 	{
+		OpenEpisodeCount = type;
 	}
 
 	public void SetEpisodeClear(int type)
 	{
+		ClearEpisodeCount = type;
 	}
 
 	public void SetEpisodeProgress(int type)
 	{
+		NowPlayEpisode = type;
 	}
 
 	public void SetEpisodeResult(int type)
 	{
+		EpisodeResult = type;
 	}
 
 	/// <summary>

@@ -38,6 +38,7 @@ public class TheLostServer : MonoBehaviour
         resData = new Dictionary<string, string>();
         userData = new UserData();
         userId = PlayerPrefs.GetString("id");
+        ip = PlayerPrefs.GetString("ServerURL", ip);
     }
 
     public void post(int netId)
@@ -215,8 +216,8 @@ public class TheLostServer : MonoBehaviour
                             break;
 			            // 보석과 키 부족
 			            case 2:
-				            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect].bEpisodeReStart = false;
-				            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect].bEpisodeOpen = false;
+				            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeReStart = false;
+				            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeOpen = false;
                             GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
 
 				            stInfo = GameFlow.GetStringTex("msgShortageCard");
@@ -299,8 +300,8 @@ public class TheLostServer : MonoBehaviour
                             break;
 			            // 스토어 오픈 안됨
 			            case 2:
-                            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect].bEpisodeReStart = false;
-                            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect].bEpisodeOpen = false;
+                            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeReStart = false;
+                            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeOpen = false;
                             GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
                             stInfo = GameFlow.GetStringTex("msgShortageCard");
                             stInfo2 = GameFlow.GetStringTex("msgRemoveHMD");

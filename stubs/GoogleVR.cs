@@ -1,0 +1,19 @@
+// Stand-in for the Google VR SDK (not rebuilt here): the head whose gaze is the player's input,
+// turned by the host as a player turns the phone, and the viewer's VR mode switch.
+using UnityEngine;
+
+public class GvrHead : MonoBehaviour
+{
+	public bool trackRotation = true;
+
+	/// <summary>The ray from the head along where it looks.</summary>
+	public Ray Gaze
+	{
+		get { return new Ray(transform.position, transform.rotation * Vector3.forward); }
+	}
+}
+
+public class GvrViewer : MonoBehaviour
+{
+	public bool VRModeEnabled = true;
+}

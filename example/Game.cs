@@ -36,15 +36,10 @@ public static class Game
 		if (online)
 			PlayerPrefs.SetString("ServerURL", Server.Url);
 		Scenes.Register();
+		Engine.LoadScene(firstScene);
+		// What the scene's inspector would set on GameFlow.
 		if (online)
 			GameFlow.Flow.bLocalData = false;
-		SceneManagerLoad(firstScene);
-	}
-
-	static void SceneManagerLoad(string scene)
-	{
-		UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(scene);
-		Engine.Frame();
 	}
 
 	/// <summary>

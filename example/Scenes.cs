@@ -127,6 +127,7 @@ public static partial class Scenes
 		CanvasBase canvas = Make<CanvasBase>(null, "Canvas");
 		GameObject root = canvas.gameObject;
 		canvas.canvas_Popup = Make<Canvas_Popup>(root, popupName, false);
+		canvas.canvas_Popup.BGSprite.gameObject.AddComponent<BoxCollider>();
 		canvas.canvas_EpisodeSelect = Make<Canvas_EpisodeSelect>(root, "canvas_EpisodeSelect_s", false);
 		canvas.canvas_EpisodeInfo = Make<Canvas_EpisodeInfo>(root, "canvas_EpisodeInfo_s", false);
 		canvas.canvas_InGameMenu = Make<Canvas_InGameMenu>(root, "canvas_InGameMenu", false);
@@ -159,7 +160,8 @@ public static partial class Scenes
 	static void Intro()
 	{
 		Canvas("canvas_Popup_3", "canvas_Option");
-		Make<IntroScene>(null, "IntroScene");
+		// The sound object is made by IntroScene itself while its field is unset.
+		Make<IntroScene>(null, "IntroScene").obj = null;
 	}
 
 	/// <summary>The prologue, which the editor plays as the open scene.</summary>

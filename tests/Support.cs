@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
 	{
 		Start(online, "Intro", player);
 		Assert.True(Engine.RunUntil(() => GameObject.Find("canvas_Login") != null, 10f), Game.Screen());
+		Engine.Frame();
 	}
 
 	protected static void Until(Func<bool> condition, float seconds = 10f)

@@ -58,6 +58,7 @@ namespace UnityEngine
 			building = 0;
 			GameTime = 0;
 			FrameCount = 0;
+			Social.Active = null;
 			ResetStatics();
 		}
 
@@ -357,7 +358,19 @@ namespace UnityEngine
 					return;
 				}
 				IEnumerator top = co.stack.Peek();
-				if (!top.MoveNext())
+				bool more;
+				try
+				{
+					more = top.MoveNext();
+				}
+				catch (Exception e)
+				{
+					// As in Unity, an exception ends the coroutine and is logged.
+					Debug.LogError(e);
+					co.done = true;
+					return;
+				}
+				if (!more)
 				{
 					co.stack.Pop();
 					continue;
@@ -380,7 +393,17 @@ namespace UnityEngine
 			MethodInfo m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			if (m == null)
 				return;
-			object result = m.Invoke(mb, null);
+			object result;
+			try
+			{
+				result = m.Invoke(mb, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				// As in Unity, an exception in a message is logged and the frame goes on.
+				Debug.LogError(e.InnerException);
+				return;
+			}
 			if (result is IEnumerator)
 				mb.StartCoroutine((IEnumerator)result);
 		}

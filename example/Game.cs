@@ -31,6 +31,10 @@ public static class Game
 	public static void Start(string prefsFile, bool online, string firstScene = "Intro", string playerId = "player1")
 	{
 		Engine.Reset();
+		UnityEngine.Purchasing.UnityPurchasing.TestStorePaid = false;
+		UnityEngine.Purchasing.UnityPurchasing.TestFailureReason = UnityEngine.Purchasing.PurchaseFailureReason.PaymentDeclined;
+		UnityEngine.Advertisements.Advertisement.TestResult = UnityEngine.Advertisements.ShowResult.Finished;
+		GooglePlayGames.PlayGamesPlatform.TestSignInFails = false;
 		PlayerPrefs.File = prefsFile;
 		Environment.SetEnvironmentVariable("PLAYER_ID", playerId);
 		if (online)

@@ -139,6 +139,7 @@ public static partial class Scenes
 		canvas.canvas_Logo = Make<Canvas_Logo>(root, "canvas_Logo", false);
 		canvas.canvas_Login = Make<Canvas_Login>(root, "canvas_Login", false);
 		canvas.canvas_Court = Make<Canvas_Court>(root, "canvas_Court", false);
+		canvas.canvas_Court.gameObject.AddComponent<InAppPurchaser>();
 		canvas.canvas_Item = Make<Canvas_Item>(root, "canvas_Item", false);
 		canvas.canvas_Guide = Make<Canvas_Guide>(root, "canvas_Guide", false);
 		canvas.canvas_UserAgreements = Make<Canvas_UserAgreements>(root, "canvas_UserAgreements", false);

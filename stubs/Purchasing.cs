@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine.Purchasing
@@ -167,6 +168,9 @@ namespace UnityEngine.Purchasing
 		/// <summary>Set only by a test's own call: the store takes the payment. False: it is declined.</summary>
 		public static bool TestStorePaid;
 
+		/// <summary>Why an unpaid purchase fails; a test may choose another reason.</summary>
+		public static PurchaseFailureReason TestFailureReason = PurchaseFailureReason.PaymentDeclined;
+
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
 			Store store = new Store();
@@ -190,7 +194,7 @@ namespace UnityEngine.Purchasing
 		{
 			if (!UnityPurchasing.TestStorePaid)
 			{
-				listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+				listener.OnPurchaseFailed(product, UnityPurchasing.TestFailureReason);
 				return;
 			}
 			string transactionId = Guid.NewGuid().ToString("N");
@@ -254,6 +258,8 @@ namespace UnityEngine.Purchasing.Security
 		{
 		}
 
+		static readonly JsonSerializerOptions plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
 		// The store's receipt: {"Store":"GooglePlay","TransactionID":...,"Payload":"<the purchase as JSON>"}.
 		internal static string BuildReceipt(string productId, string transactionId)
 		{
@@ -264,13 +270,13 @@ namespace UnityEngine.Purchasing.Security
 				{ "purchaseTime", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() },
 				{ "purchaseState", 0 },
 				{ "purchaseToken", "token-" + transactionId }
-			});
+			}, plain);
 			return JsonSerializer.Serialize(new Dictionary<string, string>
 			{
 				{ "Store", GooglePlay.Name },
 				{ "TransactionID", transactionId },
 				{ "Payload", payload }
-			});
+			}, plain);
 		}
 
 		/// <summary>Reads back a receipt that the store stand-in built; anything else throws IAPSecurityException.</summary>

@@ -75,7 +75,7 @@ namespace UnityEngine
 						continue;
 					foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 					{
-						if (!f.IsLiteral && !f.IsInitOnly && typeof(Object).IsAssignableFrom(f.FieldType))
+						if (!f.IsLiteral && !f.IsInitOnly && (typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsInterface))
 							f.SetValue(null, null);
 					}
 				}

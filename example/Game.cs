@@ -50,11 +50,11 @@ public static class Game
 	/// Turns the head to the named object and holds the gaze until the reticle selects it, then
 	/// looks away and waits out the input lock, as a player does. Answers whether it was selected.
 	/// </summary>
-	public static bool Look(string name)
+	public static bool Look(string name, int index = 0)
 	{
 		GameFlow flow = GameFlow.Flow;
 		Engine.RunUntil(() => !flow.AimCheck, 4f);
-		if (!Engine.LookAt(name))
+		if (!Engine.LookAt(name, index))
 		{
 			Debug.Log("look: no active " + name + " in view");
 			return false;
@@ -132,7 +132,7 @@ public static class Game
 			sb.AppendLine(go.name);
 			foreach (Text t in go.GetComponentsInChildren<Text>())
 			{
-				if (t.gameObject.activeInHierarchy && t.text.Length > 0)
+				if (t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text))
 					sb.AppendLine("  " + t.text.Replace("\n", " / "));
 			}
 		}
@@ -163,7 +163,7 @@ public static class Game
 		switch (words[0])
 		{
 			case "look":
-				Console.WriteLine(Look(words[1]) ? "selected " + words[1] : "not selected " + words[1]);
+				Console.WriteLine(Look(words[1], words.Length > 2 ? int.Parse(words[2]) : 0) ? "selected " + words[1] : "not selected " + words[1]);
 				break;
 			case "click":
 				Click(words[1], words.Length > 2 ? words[2] : null);
@@ -180,7 +180,7 @@ public static class Game
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("look NAME | click NAME [METHOD] | key K | wait SECONDS | screen | quit");
+				Console.WriteLine("look NAME [N] | click NAME [METHOD] | key K | wait SECONDS | screen | quit");
 				break;
 		}
 		return !Engine.QuitRequested;

@@ -140,6 +140,7 @@ public static partial class Scenes
 		canvas.canvas_Login = Make<Canvas_Login>(root, "canvas_Login", false);
 		canvas.canvas_Court = Make<Canvas_Court>(root, "canvas_Court", false);
 		canvas.canvas_Court.gameObject.AddComponent<InAppPurchaser>();
+		canvas.canvas_Court.UnityAdsObj.AddComponent<BoxCollider>();
 		canvas.canvas_Item = Make<Canvas_Item>(root, "canvas_Item", false);
 		canvas.canvas_Guide = Make<Canvas_Guide>(root, "canvas_Guide", false);
 		canvas.canvas_UserAgreements = Make<Canvas_UserAgreements>(root, "canvas_UserAgreements", false);
@@ -153,7 +154,6 @@ public static partial class Scenes
 		canvas.canvas_logostart = Make<Canvas_LogoStart>(root, "canvas_logostart", false);
 		canvas.canvas_PopupCreate = Make<Canvas_PopupCreate>(root, "canvas_PopupCreate", false);
 		canvas.epilogue = Make<Epilogue>(root, "epilogue", false);
-		Make<Canvas_OutGame>(root, "canvas_OutGame");
 		return canvas;
 	}
 
@@ -161,6 +161,7 @@ public static partial class Scenes
 	static void Intro()
 	{
 		Canvas("canvas_Popup_3", "canvas_Option");
+		Make<Canvas_OutGame>(null, "OutGame");
 		// The sound object is made by IntroScene itself while its field is unset.
 		Make<IntroScene>(null, "IntroScene").obj = null;
 	}
@@ -170,6 +171,8 @@ public static partial class Scenes
 	{
 		Instantiate("Prefabs/SoundResources");
 		Instantiate("Prefabs/Gvr");
+		// Played first, the scene holds the GameFlow that the Intro would have made.
+		new GameObject("GameFlow", typeof(GameFlow), typeof(AimManager));
 		StartScene start = Make<StartScene>(null, "StartSceneGameObject");
 		start.SkipBtn.SetActive(false);
 		Gazed(start.SkipBtn, "Skip");

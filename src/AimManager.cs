@@ -2395,6 +2395,9 @@ public class AimManager : MonoBehaviour
         GameFlow.Flow.gvrMain.transform.position = new Vector3(pos.x,GameFlow.Flow.gvrMain.transform.position.y,pos.z);
         yield return new WaitForSeconds(0.5f);
         GameFlow.Flow.gvrMain.cameraplane.SetActive(false);
+        // The move turned the colliders off (AllActiveOff); arriving turns them back on, as
+        // CameraBez_Manager.pathFinish does at the end of a camera path.
+        CameraManagerObj.GetComponent<ColliderActive>().AllActiveOn();
 
         // Arriving anywhere before tutorial step 4 is done shows and voices tutorial row 4.
         if (GameFlow.Flow.Tutorial[4] == false)

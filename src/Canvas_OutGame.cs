@@ -18,12 +18,19 @@ public class Canvas_OutGame : MonoBehaviour {
 				GameFlow.Flow.canvas_Logo = GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_Logo;
 			GameFlow.Flow.canvas_Logo.gameObject.SetActive(true);
 		}
-		else if(GameFlow.Flow.OutGameStep == 2)
+		else if(GameFlow.Flow.OutGameStep == 2 || (GameFlow.Flow.OutGameStep == 3 && GameFlow.Flow.canvas_Login == null))
 		{
+			// Step 3 with no login screen: back from the lobby, to the shop where it sent the player.
 			GameFlow.Flow.OutGameStep = 3;
-			GameFlow.Flow.canvas_Loading.gameObject.SetActive(false);
+			if(GameFlow.Flow.canvas_Loading != null)
+				GameFlow.Flow.canvas_Loading.gameObject.SetActive(false);
 			GameFlow.Flow.canvas_Login = GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_Login;
 			GameFlow.Flow.canvas_Login.gameObject.SetActive(true);
+			if(GameFlow.Flow.ChargeGamePoint)
+			{
+				GameFlow.Flow.ChargeGamePoint = false;
+				GameFlow.Flow.canvas_Login.ClickCourt();
+			}
 		}
 	}
 }

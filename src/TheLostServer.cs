@@ -457,6 +457,10 @@ public class TheLostServer : MonoBehaviour
 				            GameFlow.Flow.EpisodeOpenMax = reqData.resultData;
 				            if(GameFlow.Flow.OpenEpisodeCount == GameFlow.Flow.EpisodeOpenMax)
 					            GameFlow.Flow.EpisodeType[GameFlow.Flow.OpenEpisodeCount] = 0;
+				            // Sign-in is done: the title's colliders come on, as StartSceneBlink does offline.
+				            GameFlow.Flow.canvas_logostart.ColliderObj[0].enabled = true;
+				            GameFlow.Flow.canvas_logostart.ColliderObj[1].enabled = true;
+				            GameFlow.Flow.canvas_logostart.ColliderObj[2].enabled = true;
 				            GameObject.Find("EpisodeSelectSceneObj").GetComponent<EpisodeSelectScene>().StartScene();
 				            break;
 			            // 실패

@@ -73,8 +73,7 @@ namespace AssetBundles
 			this.isAdditive = isAdditive;
 		}
 
-		// The level is built one frame after the request. Added to the open scene, the objects
-		// already there stay (kept as DontDestroyOnLoad keeps objects while it is built).
+		// The level is built one frame after the request, added to the open scene where asked.
 		public override bool IsDone()
 		{
 			if (!requested)
@@ -85,12 +84,7 @@ namespace AssetBundles
 			if (!loaded)
 			{
 				loaded = true;
-				List<GameObject> kept = new List<GameObject>();
-				if (isAdditive)
-					kept = Engine.Objects.FindAll(o => o.transform.parent == null && !o.persistent);
-				kept.ForEach(o => o.persistent = true);
-				Engine.LoadScene(levelName);
-				kept.ForEach(o => o.persistent = false);
+				Engine.LoadScene(levelName, isAdditive);
 			}
 			return true;
 		}

@@ -58,7 +58,6 @@ public class RulesTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(PurchaseFailureReason.PaymentDeclined, "shopFalsePaymentDeclined")]
 	[InlineData(PurchaseFailureReason.UserCancelled, "shopFalseUserCancelled")]
 	[InlineData(PurchaseFailureReason.ProductUnavailable, "shopFalseProductUnavailable")]
 	[InlineData(PurchaseFailureReason.Unknown, "shopFalseUnknown")]

@@ -24,12 +24,12 @@ public class GameServer
     public const int SuspectCost = 2;
     public const int FirstShopReward = 5;
     public const int AdsReward = 2;
-    public const int CommentReward = 3;
+    public const int CommentReward = 100;
     public const int TutorialSteps = 3;
     // Points credited for each shop product.
     public static readonly Dictionary<string, int> Products = new Dictionary<string, int>
     {
-        { "point_01", 10 }, { "point_02", 30 }, { "point_03", 50 }, { "point_04", 100 }
+        { "point_01", 100 }, { "point_02", 550 }, { "point_03", 1200 }, { "point_04", 2600 }
     };
 
     // The fields of the game's UserData, named as it declares them.

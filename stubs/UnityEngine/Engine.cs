@@ -119,16 +119,20 @@ namespace UnityEngine
 			return result;
 		}
 
-		public static void LoadScene(string name)
+		/// <summary>Builds the named scene; unless added to the open one, what is not kept goes first.</summary>
+		public static void LoadScene(string name, bool additive = false)
 		{
-			foreach (GameObject go in objects.ToArray())
+			if (!additive)
 			{
-				if (!go.transform.root.gameObject.persistent)
-					Destroy(go);
+				foreach (GameObject go in objects.ToArray())
+				{
+					if (!go.transform.root.gameObject.persistent)
+						Destroy(go);
+				}
+				objects.RemoveAll(o => o.destroyed);
+				coroutines.RemoveAll(c => c.owner.destroyed);
+				ActiveScene = name;
 			}
-			objects.RemoveAll(o => o.destroyed);
-			coroutines.RemoveAll(c => c.owner.destroyed);
-			ActiveScene = name;
 			Action builder;
 			if (!scenes.TryGetValue(name, out builder))
 			{
@@ -494,10 +498,11 @@ namespace UnityEngine
 			return keys.Contains(key);
 		}
 
-		/// <summary>Turns the player's head (the GvrHead) to look at the named active object.</summary>
-		public static bool LookAt(string name)
+		/// <summary>Turns the player's head (the GvrHead) to look at the named active object (the index-th of that name).</summary>
+		public static bool LookAt(string name, int index = 0)
 		{
-			GameObject target = Find(name);
+			List<GameObject> named = objects.FindAll(o => !o.destroyed && o.name == name && o.activeInHierarchy);
+			GameObject target = index < named.Count ? named[index] : null;
 			GvrHead head = null;
 			foreach (GvrHead h in ActiveComponents<GvrHead>())
 				head = h;

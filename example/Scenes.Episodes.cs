@@ -76,6 +76,7 @@ public static partial class Scenes
 			int evNo = int.Parse(rows[i]["ev_no"].ToString());
 			rooms = Math.Max(rooms, evNo / 100);
 			GameObject piece = Around(root, "raycast_sign" + evNo, step * (i + 1), 0, 10);
+			piece.AddComponent<MeshRenderer>();
 			if (rows[i]["ani_type"].ToString() != "0")
 				Child(piece, "Object").transform.localPosition = Vector3.zero;
 			colliders.ColliderObj[i] = piece;

@@ -80,7 +80,11 @@ public class EpisodeTests : GameTest
 		EnterFirstCase();
 		Assert.Equal(GameFlow.GameFlowState.InGame, Flow.CurrentGameState);
 		Gaze("waypoint2");
+		// The move turns the colliders off; arriving turns them back on.
+		BoxCollider piece = Engine.FindAny("raycast_sign200").GetComponent<BoxCollider>();
+		Assert.False(piece.enabled);
 		Until(() => !Shown("waypoint2") && Game.Texts("Navigation").Contains(Count(0)));
+		Until(() => piece.enabled, 2f);
 		Vector3 waypoint = Engine.FindAny("waypoint2").transform.position;
 		Assert.Equal(waypoint.x, Flow.gvrMain.transform.position.x, 3);
 		Assert.Equal(waypoint.z, Flow.gvrMain.transform.position.z, 3);
@@ -126,6 +130,17 @@ public class EpisodeTests : GameTest
 	{
 		EnterFirstCase();
 		Gaze("waypoint2");
+
+		// The gaze moving straight from a pressed piece to the menu button releases the piece's outline.
+		Material piece = Engine.FindAny("raycast_sign200").GetComponent<Renderer>().material;
+		Until(() => Free() && !Flow.AimCheck);
+		Engine.LookAt("raycast_sign200");
+		Until(() => piece.shader.name == "Outlined/Diffuse", 2f);
+		Engine.LookAt("GameMenu");
+		Until(() => piece.shader.name != "Outlined/Diffuse", 1f);
+		Engine.LookAway();
+		Engine.Run(0.3f);
+
 		Gaze("raycast_sign200");
 		// A new piece lights the menu button up until the list is seen.
 		Gaze("GameMenu2");

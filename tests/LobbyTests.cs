@@ -164,6 +164,42 @@ public class LobbyTests : GameTest
 		Assert.True(GameObject.Find("ComputerCollider").GetComponent<BoxCollider>().enabled);
 	}
 
+	// A card of the board's second page (SelectNum 3, shown in slot 0) is highlighted in its slot,
+	// and the server's shortage answer for it resets that slot's card.
+	[Fact]
+	public void SecondPageCardUsesItsSlot()
+	{
+		TutorialsSeen();
+		EnterLobby();
+		OpenBoard();
+		Canvas_Episode card = GameFlow.Flow.canvas_EpisodeSelect.episode[0];
+		card.SelectNum = 3;
+		GameFlow.Flow.EpisodeType[3] = 2;
+		// The slot is highlighted already: the gaze acts on the card, which is not open yet.
+		Assert.True(GameFlow.Flow.canvas_EpisodeSelect.bSelect[0]);
+		GameFlow.Flow.scFwd.head.transform.LookAt(card.transform.FindChild("Episode"));
+		Until(() => Game.Texts("canvas_Popup_2").Contains(GameFlow.GetStringTex("msgComingSoon")));
+		Engine.LookAway();
+		Gaze("Close");
+
+		string answer = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
+		System.IO.File.WriteAllText(answer, "{\"code\":2,\"message\":\"\",\"resultData\":null}");
+		try
+		{
+			card.bEpisodeOpen = true;
+			GameFlow.Flow.nSelect = 3;
+			TheLostServer server = TheLostServer.Instance;
+			server.StartCoroutine((System.Collections.IEnumerator)typeof(TheLostServer).GetMethod("WaitForRequest", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(server, new object[] { 6, new WWW("file://" + answer) }));
+			Until(() => Game.Texts("canvas_Popup_2").Contains(GameFlow.GetStringTex("msgShortageCard")));
+			Assert.False(card.bEpisodeOpen);
+		}
+		finally
+		{
+			System.IO.File.Delete(answer);
+		}
+	}
+
 	// Job 9: the board shows a card per EpisodeData row, the card opens the file with the
 	// episode's people, and Select starts the episode.
 	[Fact]

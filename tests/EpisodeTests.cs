@@ -160,6 +160,18 @@ public class EpisodeTests : GameTest
 		Until(() => Shown("GameMenu") && !Shown("Evidence"));
 	}
 
+	// Job 17: the epilogue (shown after a later case's EpisodeEnd; the T key shows it too) ends by
+	// itself and takes the player back to the office.
+	[Fact]
+	public void EpilogueEndsInTheOffice()
+	{
+		EnterFirstCase();
+		Game.Key(KeyCode.T);
+		Assert.True(Shown("epilogue"));
+		Until(() => Engine.ActiveScene == "Office1" && Shown("ComputerCollider"), 10f);
+		Assert.Equal(GameFlow.GameFlowState.EpisodeSelect, Flow.CurrentGameState);
+	}
+
 	// Job 18: EpisodeScene in the menu asks first; Confirmation leaves the case for the office.
 	[Fact]
 	public void LeavingTheCaseFromTheMenu()

@@ -38,7 +38,6 @@ namespace UnityEngine
 		public static float FrameInterval = 1f / 60f;
 		public static string ActiveScene = string.Empty;
 		public static bool QuitRequested;
-		public static int FrameCount;
 		public static float GameTime;
 
 		/// <summary>Forgets every object, scene, prefab and setting, as a fresh start of the program.</summary>
@@ -57,7 +56,6 @@ namespace UnityEngine
 			QuitRequested = false;
 			building = 0;
 			GameTime = 0;
-			FrameCount = 0;
 			Social.Active = null;
 			ResetStatics();
 		}
@@ -157,8 +155,6 @@ namespace UnityEngine
 		internal static void Register(GameObject go)
 		{
 			objects.Add(go);
-			if (building > 0)
-				return;
 		}
 
 		internal static void AwakeComponent(Component c)
@@ -425,7 +421,6 @@ namespace UnityEngine
 			Time.deltaTime = Math.Min(0.1f, (float)(now - lastFrame).TotalSeconds);
 			lastFrame = now;
 			GameTime += Time.deltaTime;
-			FrameCount++;
 			keys.Clear();
 			keys.UnionWith(keysNext);
 			keysNext.Clear();

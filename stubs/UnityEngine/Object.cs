@@ -299,7 +299,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
@@ -402,11 +402,6 @@ namespace UnityEngine
 			get { return children.Count; }
 		}
 
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		/// <summary>A direct child by name, or a path of names separated by '/'.</summary>
 		public Transform FindChild(string childName)
 		{
@@ -443,11 +438,6 @@ namespace UnityEngine
 			List<Transform> list = parentTransform.children;
 			list.Remove(this);
 			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return new List<Transform>(children).GetEnumerator();
 		}
 	}
 

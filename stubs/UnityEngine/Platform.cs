@@ -209,11 +209,8 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			task = Fetch(url, form);
 		}
-
-		public string url { get; private set; }
 
 		async Task Fetch(string url, WWWForm form)
 		{

@@ -46,6 +46,9 @@ public static class Game
 			GameFlow.Flow.bLocalData = false;
 	}
 
+	/// <summary>What the reticle selected in the last look (empty when it selected nothing).</summary>
+	public static string Selected = string.Empty;
+
 	/// <summary>
 	/// Turns the head to the named object and holds the gaze until the reticle selects it, then
 	/// looks away and waits out the input lock, as a player does. Answers whether it was selected.
@@ -53,23 +56,40 @@ public static class Game
 	public static bool Look(string name, int index = 0)
 	{
 		GameFlow flow = GameFlow.Flow;
+		Selected = string.Empty;
 		Engine.RunUntil(() => !flow.AimCheck, 4f);
 		if (!Engine.LookAt(name, index))
 		{
 			Debug.Log("look: no active " + name + " in view");
 			return false;
 		}
-		bool selected = Engine.RunUntil(() => flow.AimCheck, 5f);
+		// The object pressed up to the frame of the selection is the one selected.
+		string pressed = string.Empty;
+		bool selected = Engine.RunUntil(() =>
+		{
+			if (flow.AimCheck)
+				return true;
+			pressed = flow.stPressName;
+			return false;
+		}, 5f);
 		Engine.LookAway();
 		Engine.RunUntil(() => !flow.AimCheck, 4f);
 		Engine.Run(0.2f);
-		return selected;
+		if (selected)
+			Selected = pressed;
+		return selected && pressed == name;
 	}
 
-	/// <summary>What a button wired in the scene does: calls the method on the named object's components, or presses its Button.</summary>
-	public static bool Click(string name, string method = null)
+	/// <summary>
+	/// What a button wired in the scene does, once it shows (a popup's buttons come a second after
+	/// it): calls the method on the named object's components (the index-th of that name), or
+	/// presses its Button.
+	/// </summary>
+	public static bool Click(string name, string method = null, int index = 0)
 	{
-		GameObject go = GameObject.Find(name);
+		Engine.RunUntil(() => Engine.Named(name).Count > index, 2f);
+		List<GameObject> named = Engine.Named(name);
+		GameObject go = index < named.Count ? named[index] : null;
 		if (go == null)
 		{
 			Debug.Log("click: no active " + name);
@@ -163,11 +183,16 @@ public static class Game
 		switch (words[0])
 		{
 			case "look":
-				Console.WriteLine(Look(words[1], words.Length > 2 ? int.Parse(words[2]) : 0) ? "selected " + words[1] : "not selected " + words[1]);
+				Look(words[1], words.Length > 2 ? int.Parse(words[2]) : 0);
+				Console.WriteLine(Selected != string.Empty ? "selected " + Selected : "not selected " + words[1]);
 				break;
 			case "click":
-				Click(words[1], words.Length > 2 ? words[2] : null);
+			{
+				int index;
+				bool last = int.TryParse(words[words.Length - 1], out index) && words.Length > 2;
+				Click(words[1], words.Length > (last ? 3 : 2) ? words[2] : null, last ? index : 0);
 				break;
+			}
 			case "key":
 				Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 				break;
@@ -180,7 +205,7 @@ public static class Game
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("look NAME [N] | click NAME [METHOD] | key K | wait SECONDS | screen | quit");
+				Console.WriteLine("look NAME [N] | click NAME [METHOD] [N] | key K | wait SECONDS | screen | quit");
 				break;
 		}
 		return !Engine.QuitRequested;

@@ -24,12 +24,12 @@ public static partial class Scenes
 				continue;
 			string[] cells = lines[i].Split(',');
 			string id = cells[epId];
-			Engine.RegisterScene("Episode00" + cells[no], () => Episode(id, true));
-			Engine.RegisterScene(id, () => Episode(id, false));
+			Scene("Episode00" + cells[no], () => Episode(id, true));
+			Scene(id, () => Episode(id, false));
 			// The bundle named by ep_id holds the case under the same name.
 			Engine.RegisterPrefab(id, () => Case(id));
 		}
-		Engine.RegisterScene("EpisodeScene", () => Make<EpisodeBundleLoad>(null, "EpisodeBundleLoad"));
+		Scene("EpisodeScene", () => Make<EpisodeBundleLoad>(null, "EpisodeBundleLoad"));
 	}
 
 	/// <summary>An episode: the rig, the in-game canvases, and the case itself or the BundleLoad that downloads it.</summary>

@@ -5,7 +5,7 @@ public static partial class Scenes
 {
 	static void RegisterLobby()
 	{
-		Engine.RegisterScene("Office1", Office1);
+		Scene("Office1", Office1);
 	}
 
 	static void Office1()
@@ -47,10 +47,10 @@ public static partial class Scenes
 	public static void GazeNames(CanvasBase canvas)
 	{
 		Canvas_Popup popup = canvas.canvas_Popup;
-		Under(popup.BtnType[0], Gazed(popup.BtnMessage[0], "Close"), popup.BtnType_1.gameObject);
-		Under(popup.BtnType[1], Gazed(popup.BtnMessage[1], "Confirmation"), Gazed(popup.BtnMessage[2], "Cancel"), popup.BtnType_2[0].gameObject, popup.BtnType_2[1].gameObject);
-		Under(popup.InfoType[0], popup.InfoType_1.gameObject);
-		Under(popup.InfoType[1], popup.InfoType_2[0].gameObject, popup.InfoType_2[1].gameObject);
+		Gazed(popup.BtnMessage[0], "Close");
+		Gazed(popup.BtnMessage[1], "Confirmation");
+		Gazed(popup.BtnMessage[2], "Cancel");
+		PopupRows(popup);
 		popup.BGSprite.gameObject.AddComponent<BoxCollider>();
 
 		GameObject option = canvas.canvas_Option.gameObject;
@@ -84,6 +84,15 @@ public static partial class Scenes
 		}
 		info.EpisodeInfoColliderObj[5] = Gazed(info.BtnObj, "Select");
 		info.EpisodeInfoColliderObj[6].AddComponent<BoxCollider>();
+	}
+
+	/// <summary>A popup's buttons and texts under their rows, where they show and hide with them.</summary>
+	static void PopupRows(Canvas_Popup popup)
+	{
+		Under(popup.BtnType[0], popup.BtnMessage[0], popup.BtnType_1.gameObject);
+		Under(popup.BtnType[1], popup.BtnMessage[1], popup.BtnMessage[2], popup.BtnType_2[0].gameObject, popup.BtnType_2[1].gameObject);
+		Under(popup.InfoType[0], popup.InfoType_1.gameObject);
+		Under(popup.InfoType[1], popup.InfoType_2[0].gameObject, popup.InfoType_2[1].gameObject);
 	}
 
 	/// <summary>Moves objects under a parent, where they show and hide with it.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,12 +12,14 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
 	static int placed;
+	static readonly Dictionary<string, int> firstPlaced = new Dictionary<string, int>();
 
 	public static void Register()
 	{
 		placed = 0;
-		Engine.RegisterScene("Intro", Intro);
-		Engine.RegisterScene("StartScene", Prologue);
+		firstPlaced.Clear();
+		Scene("Intro", Intro);
+		Scene("StartScene", Prologue);
 		Engine.RegisterPrefab("Prefabs/Gvr", Gvr);
 		Engine.RegisterPrefab("Prefabs/GvrReticlePointer", Reticle);
 		Engine.RegisterPrefab("Prefabs/SoundResources", () => Make<SoundManager>(null, "SoundResources").gameObject);
@@ -25,6 +28,18 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Prefabs/canvas_Item_s", () => Make<Canvas_Item>(null, "canvas_Item_s").gameObject);
 		RegisterLobby();
 		RegisterEpisodes();
+	}
+
+	/// <summary>A scene laid out the same on each load: its objects are placed from where its first load began.</summary>
+	static void Scene(string name, Action build)
+	{
+		Engine.RegisterScene(name, () =>
+		{
+			if (!firstPlaced.ContainsKey(name))
+				firstPlaced[name] = placed;
+			placed = firstPlaced[name];
+			build();
+		});
 	}
 
 	/// <summary>A new object under parent, apart from every other one so the gaze tells them apart.</summary>
@@ -154,13 +169,16 @@ public static partial class Scenes
 		canvas.canvas_logostart = Make<Canvas_LogoStart>(root, "canvas_logostart", false);
 		canvas.canvas_PopupCreate = Make<Canvas_PopupCreate>(root, "canvas_PopupCreate", false);
 		canvas.epilogue = Make<Epilogue>(root, "epilogue", false);
+		canvas.canvas_Option.CreateObj = canvas.canvas_PopupCreate.gameObject;
 		return canvas;
 	}
 
 	/// <summary>The start: the loading screen, the fiction notice and the touch screens of the login.</summary>
 	static void Intro()
 	{
-		Canvas("canvas_Popup_3", "canvas_Option");
+		CanvasBase canvas = Canvas("canvas_Popup_3", "canvas_Option");
+		PopupRows(canvas.canvas_Popup);
+		Under(canvas.canvas_Login.ChaObj, canvas.canvas_Login.ChaObjtext.gameObject);
 		Make<Canvas_OutGame>(null, "OutGame");
 		// The sound object is made by IntroScene itself while its field is unset.
 		Make<IntroScene>(null, "IntroScene").obj = null;

@@ -71,8 +71,9 @@ public class EpisodeSelectScene : MonoBehaviour {
 			
 		}
 		
-		// The logo plays only on the first visit; blogostart hides it on later visits.
-		if(GameFlow.Flow.blogostart == false)
+		// The logo plays on the first visit and after a trip to the Intro (bOffice false); a return
+		// from an episode goes straight to the office.
+		if(GameFlow.Flow.blogostart == false || GameFlow.Flow.bOffice == false)
 		{
 			GameFlow.Flow.canvas_logostart.gameObject.SetActive(true);
 			

@@ -105,6 +105,7 @@ public class GPGSManager : MonoBehaviour {
 		if(GameFlow.Flow.canvas_Login.canvas_Option != null) {
 			GameFlow.Flow.canvas_Login.canvas_Option.gameObject.SetActive(false);
 		}
+		GameFlow.Flow.canvas_Login.ChaObj.SetActive(true);
 		GameFlow.Flow.canvas_Login.Ani.Play("login_ani_onebtn_nomal", -1);
 		GameFlow.Flow.canvas_Login.ChaObjtext.text = string.Format(GameFlow.GetStringTex("msgLogin"), GameFlow.GetStringTex("btnLogin"));
 		GameFlow.Flow.canvas_Login.OptionBtn.SetActive(false);

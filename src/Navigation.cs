@@ -278,19 +278,7 @@ public class Navigation : MonoBehaviour
                 }
                 else
                 {
-                    if (CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["ep_id"].ToString() == "201")
-                    {
-                        GameObject.Find("CameraManager").GetComponent<ArrowGuide>().SetWayPoint(1, true);
-                        GameObject.Find("CameraManager").GetComponent<ColliderActive>().WayPointObj[0].SetActive(true);
-                        GameObject.Find("CameraManager").GetComponent<ColliderActive>().WayPointObj[1].SetActive(true);
-                        GameObject.Find("CameraManager").GetComponent<ColliderActive>().WayPointObj[2].SetActive(true);
-                    }
-
-                    if (GameFlow.Flow.outlineControl == null)
-                    {
-                        GameFlow.Flow.outlineControl = GameFlow.Flow.gameObject.AddComponent<OutlineController>();
-                    }
-                    GameFlow.Flow.outlineControl.PressObject(GameObject.Find("waypoint2"));
+                    WayPointTutorialEnd();
                 }
                 bNarration = false;
             }
@@ -406,9 +394,34 @@ public class Navigation : MonoBehaviour
                         }
                     }
                 }
+                else
+                {
+                    WayPointTutorialEnd();
+                }
                 bNarration = false;
             }
         }
+    }
+
+    /// <summary>
+    /// The end of the waypoint tutorial (type 3), with or without its voice clip: the first case's
+    /// waypoints come back and the next one is outlined.
+    /// </summary>
+    void WayPointTutorialEnd()
+    {
+        if (CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["ep_id"].ToString() == "201")
+        {
+            GameObject.Find("CameraManager").GetComponent<ArrowGuide>().SetWayPoint(1, true);
+            GameObject.Find("CameraManager").GetComponent<ColliderActive>().WayPointObj[0].SetActive(true);
+            GameObject.Find("CameraManager").GetComponent<ColliderActive>().WayPointObj[1].SetActive(true);
+            GameObject.Find("CameraManager").GetComponent<ColliderActive>().WayPointObj[2].SetActive(true);
+        }
+
+        if (GameFlow.Flow.outlineControl == null)
+        {
+            GameFlow.Flow.outlineControl = GameFlow.Flow.gameObject.AddComponent<OutlineController>();
+        }
+        GameFlow.Flow.outlineControl.PressObject(GameObject.Find("waypoint2"));
     }
 
     #region 증거 습득 알림 //

@@ -6,10 +6,13 @@ public class GvrHead : MonoBehaviour
 {
 	public bool trackRotation = true;
 
+	/// <summary>Set by the host while the player looks at nothing in particular (so before the first look): the gaze then hits nothing.</summary>
+	public bool Idle = true;
+
 	/// <summary>The ray from the head along where it looks.</summary>
 	public Ray Gaze
 	{
-		get { return new Ray(transform.position, transform.rotation * Vector3.forward); }
+		get { return new Ray(transform.position, Idle ? Vector3.zero : transform.rotation * Vector3.forward); }
 	}
 }
 

@@ -73,10 +73,14 @@ public class EpisodeTests : GameTest
 		return string.Format(GameFlow.GetStringTex("guideCollectDesc"), found, FirstCase["num_evidence"]);
 	}
 
-	// Job 13: the case is set up from its data, and a gaze at a waypoint walks the player there.
+	// Job 13: the case is set up from its data, and a gaze at a waypoint walks the player there;
+	// with the voice off, the waypoint tutorial's caption ends after its fixed time and brings the
+	// waypoints back as its voice clip does.
 	[Fact]
 	public void CaseIsSetUpAndTheWaypointsMoveThePlayer()
 	{
+		PlayerPrefs.File = Prefs;
+		PlayerPrefs.SetInt("VoiceSound", 1);
 		EnterFirstCase();
 		Assert.Equal(GameFlow.GameFlowState.InGame, Flow.CurrentGameState);
 		Gaze("waypoint2");
@@ -190,7 +194,7 @@ public class EpisodeTests : GameTest
 	static void GazeAt(GameObject target)
 	{
 		Until(() => target.activeInHierarchy && Free() && !Flow.AimCheck);
-		Flow.scFwd.head.transform.LookAt(target.transform);
+		Engine.LookAt(target);
 		Assert.True(Engine.RunUntil(() => Flow.AimCheck, 5f), target.name + " not selected\n" + Game.Screen());
 		Engine.LookAway();
 	}
@@ -261,9 +265,9 @@ public class EpisodeTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("EpisodeResult"));
 	}
 
-	// Job 17 (failure): online, a wrong suspect shows the fail screen; RePointOut pays the server
-	// for another try and opens the case file again; after a second failure EpisodeGiveUp leaves
-	// for the office with the case not cleared.
+	// Job 17 (failure): online, a wrong suspect shows the fail screen; RePointOut asks the server
+	// for another try, free on the first case, and opens the case file again; after a second
+	// failure EpisodeGiveUp leaves for the office with the case not cleared.
 	[Fact]
 	public void WrongSuspectFailsThenRePointOutAndGiveUpOnline()
 	{
@@ -279,11 +283,11 @@ public class EpisodeTests : GameTest
 
 		int points = Flow.GamePoint;
 		Gaze("RePointOut");
-		Assert.Contains(string.Format(GameFlow.GetStringTex("msgRePointOut"), points), Game.Texts("canvas_Popup_2"));
+		Assert.Contains(string.Format(GameFlow.GetStringTex("msgRePointOut"), points) + GameFlow.GetStringTex("msgEp1Free"), Game.Texts("canvas_Popup_2"));
 		Gaze("Confirmation");
 		Until(() => Shown("canvas_EpisodeInfo_s") && !Shown("canvas_Arrest_fail"));
-		Assert.Equal(points - GameServer.SuspectCost, Flow.GamePoint);
-		Assert.Contains("\"gamepoint\":" + (points - GameServer.SuspectCost), Post("logineditor", Flow.UID));
+		Assert.Equal(points, Flow.GamePoint);
+		Assert.Contains("\"gamepoint\":" + points, Post("logineditor", Flow.UID));
 
 		PointOut(wrong);
 		Until(() => Shown("canvas_Arrest_fail"));

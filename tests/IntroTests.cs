@@ -63,9 +63,12 @@ public class IntroTests : GameTest
 		Until(() => GameFlow.Flow.UID != null && GameFlow.Flow.UID.Length > 0);
 		string uid = GameFlow.Flow.UID;
 
-		Game.Click("canvas_Login", "ClickLogOut");
+		Game.Click("canvas_Login", "ClickOption");
+		Game.Click("canvas_Option", "ClickLogOut");
+		Game.Click("BtnMessage1");
 		Assert.Equal(string.Empty, PlayerPrefs.GetString("id"));
-		Assert.Contains(GameFlow.GetStringTex("btnLogin"), Game.Texts("canvas_Login"));
+		// The login character is back with its text.
+		Assert.Contains(string.Format(GameFlow.GetStringTex("msgLogin"), GameFlow.GetStringTex("btnLogin")), Game.Texts("canvas_Login"));
 
 		SignIn();
 		Until(() => PlayerPrefs.GetString("id") != string.Empty);

@@ -52,7 +52,7 @@ public class LobbyTests : GameTest
 	{
 		GameFlow flow = GameFlow.Flow;
 		Until(() => !flow.AimCheck && !Guide.bNarration);
-		flow.scFwd.head.transform.LookAt(target.transform);
+		Engine.LookAt(target);
 		if (!Engine.RunUntil(() => flow.AimCheck, 5f))
 			Assert.Fail(target.name + " not selected\n" + Game.Screen());
 		Engine.LookAway();
@@ -60,7 +60,6 @@ public class LobbyTests : GameTest
 		Engine.Run(0.2f);
 	}
 
-	/// <summary>From the login screen into the shop, as its button does.</summary>
 	/// <summary>A new online player whose server record has the tutorials seen and the first case cleared.</summary>
 	string FirstCaseClearedOnline(string player)
 	{
@@ -72,6 +71,7 @@ public class LobbyTests : GameTest
 		return uid;
 	}
 
+	/// <summary>From the login screen into the shop, as its button does.</summary>
 	void OpenShop(bool online, string player = null)
 	{
 		SignIn(online, player);
@@ -177,7 +177,7 @@ public class LobbyTests : GameTest
 		GameFlow.Flow.EpisodeType[3] = 2;
 		// The slot is highlighted already: the gaze acts on the card, which is not open yet.
 		Assert.True(GameFlow.Flow.canvas_EpisodeSelect.bSelect[0]);
-		GameFlow.Flow.scFwd.head.transform.LookAt(card.transform.FindChild("Episode"));
+		Engine.LookAt(card.transform.FindChild("Episode").gameObject);
 		Until(() => Game.Texts("canvas_Popup_2").Contains(GameFlow.GetStringTex("msgComingSoon")));
 		Engine.LookAway();
 		Gaze("Close");
@@ -254,6 +254,13 @@ public class LobbyTests : GameTest
 		// The shop opens on the touch screen, with the first-shop bonus.
 		Until(() => Shown("canvas_Court"));
 		Until(() => GameFlow.Flow.GamePoint == GameServer.StartPoint + GameServer.FirstShopReward);
+
+		// Back in VR, the lobby opens on its title menu again and leads on to the board.
+		Game.Click("canvas_Court", "ClickClose");
+		Game.Click("canvas_Login", "ClickInvestigation");
+		Game.Click("canvas_Guide", "ClickHeadPhone");
+		Until(() => Engine.ActiveScene == "Office1" && Shown("Start"), 15f);
+		OpenBoard();
 	}
 
 	// Job 10: online, the server answers the locked card after the open one: the one before must

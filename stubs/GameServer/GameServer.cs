@@ -322,12 +322,16 @@ public class GameServer
                 return Say(0, "progress", p);
             }
             case "suspect":
-                if (p.gamepoint < SuspectCost)
+            {
+                // The game tells the player that the first case is free (msgEp1Free).
+                int cost = p.episodeprogress == 0 ? 0 : SuspectCost;
+                if (p.gamepoint < cost)
                 {
                     return Say(1, "not enough points", p.gamepoint);
                 }
-                p.gamepoint -= SuspectCost;
+                p.gamepoint -= cost;
                 return Say(0, "suspect", p.gamepoint);
+            }
 
             case "suspect/cost":
                 return Say(0, "suspect cost", SuspectCost);

@@ -493,25 +493,40 @@ namespace UnityEngine
 			return keys.Contains(key);
 		}
 
+		/// <summary>The active objects of a name, in the order they were made.</summary>
+		public static List<GameObject> Named(string name)
+		{
+			return objects.FindAll(o => !o.destroyed && o.name == name && o.activeInHierarchy);
+		}
+
 		/// <summary>Turns the player's head (the GvrHead) to look at the named active object (the index-th of that name).</summary>
 		public static bool LookAt(string name, int index = 0)
 		{
-			List<GameObject> named = objects.FindAll(o => !o.destroyed && o.name == name && o.activeInHierarchy);
-			GameObject target = index < named.Count ? named[index] : null;
+			List<GameObject> named = Named(name);
+			return LookAt(index < named.Count ? named[index] : null);
+		}
+
+		/// <summary>Turns the player's head to look at the object; the gaze takes it in from now on.</summary>
+		public static bool LookAt(GameObject target)
+		{
 			GvrHead head = null;
 			foreach (GvrHead h in ActiveComponents<GvrHead>())
 				head = h;
 			if (target == null || head == null)
 				return false;
+			head.Idle = false;
 			head.transform.LookAt(target.transform);
 			return true;
 		}
 
-		/// <summary>Looks away from everything: the head turns to the sky.</summary>
+		/// <summary>Looks away from everything: the head turns to the sky and the gaze takes in nothing until the next look.</summary>
 		public static void LookAway()
 		{
 			foreach (GvrHead h in ActiveComponents<GvrHead>())
+			{
 				h.transform.rotation = Quaternion.Euler(-89f, 0, 0);
+				h.Idle = true;
+			}
 		}
 	}
 

@@ -187,12 +187,8 @@ public static class Game
 				Console.WriteLine(Selected != string.Empty ? "selected " + Selected : "not selected " + words[1]);
 				break;
 			case "click":
-			{
-				int index;
-				bool last = int.TryParse(words[words.Length - 1], out index) && words.Length > 2;
-				Click(words[1], words.Length > (last ? 3 : 2) ? words[2] : null, last ? index : 0);
+				Click(words[1], words.Length > 2 ? words[2] : null, words.Length > 3 ? int.Parse(words[3]) : 0);
 				break;
-			}
 			case "key":
 				Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 				break;
@@ -205,7 +201,7 @@ public static class Game
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("look NAME [N] | click NAME [METHOD] [N] | key K | wait SECONDS | screen | quit");
+				Console.WriteLine("look NAME [N] | click NAME [METHOD [N]] | key K | wait SECONDS | screen | quit");
 				break;
 		}
 		return !Engine.QuitRequested;

@@ -65,6 +65,8 @@ public static partial class Scenes
 		ColliderActive colliders = manager.AddComponent<ColliderActive>();
 		Wire(manager.AddComponent<ArrowGuide>());
 		manager.AddComponent<CameraBez_Manager>();
+		// The camera paths: no "<start>to<end>" path is laid, so every move takes the "non" one.
+		Child(root, "non").AddComponent<CameraPathBezierAnimator>();
 
 		// The player stands at the middle, looking ahead at nothing; the pieces lie around on a
 		// wide circle at eye height, the waypoints on the floor close by.

@@ -2664,7 +2664,7 @@ public class AimManager : MonoBehaviour
 
     /// <summary>
     /// Never shown in OutGame. Hiding uses the existing Arrow object, which is created only by an
-    /// active call.
+    /// active call; before that there is nothing to hide.
     /// </summary>
     public void ArrowActive(bool active, GameObject obj = null)
     {
@@ -2673,7 +2673,8 @@ public class AimManager : MonoBehaviour
 
         if (!active)
         {
-            GameFlow.Flow.Arrow.SetActive(active);
+            if (GameFlow.Flow.Arrow != null)
+                GameFlow.Flow.Arrow.SetActive(active);
         }
         else
         {
@@ -3295,7 +3296,7 @@ public class AimManager : MonoBehaviour
                                     GameFlow.Flow.canvas_EpisodeSelect.SetBoxCollider(true);
                                 }                                
                             }
-                            else if(GameFlow.Flow.canvas_EpisodeInfo != null)
+                            if(GameFlow.Flow.canvas_EpisodeInfo != null)
                             {
                                 if(GameFlow.Flow.canvas_EpisodeInfo.gameObject.activeSelf)
                                     GameFlow.Flow.canvas_EpisodeInfo.SetBoxCollider(true);

@@ -33,19 +33,21 @@ public class BundleLoad : MonoBehaviour
       {
         Debug.LogError("Error!! : " + www.error);
       }
-
-      AssetBundle bundle = www.assetBundle;
-
-      if (name == string.Empty)
-      {
-        Instantiate(bundle.mainAsset);
-      }
       else
       {
-        Instantiate(bundle.LoadAsset(name));
-      }
+        AssetBundle bundle = www.assetBundle;
 
-      bundle.Unload(false);
+        if (name == string.Empty)
+        {
+          Instantiate(bundle.mainAsset);
+        }
+        else
+        {
+          Instantiate(bundle.LoadAsset(name));
+        }
+
+        bundle.Unload(false);
+      }
     }
 
     yield return new WaitForSeconds(2);

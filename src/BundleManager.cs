@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class BundleManager : MonoBehaviour
 {
-  private static string baseBundleUrl = "http://192.168.1.45:1024/AssetBundle/Android/";
+  private static string baseBundleUrl = "http://192.168.1.45:1024/AssetBundle";
 
   //This dictionary is used to store all assets that have been loaded
   private static Dictionary<string,AssetBundle> bundles;
@@ -51,6 +51,7 @@ public class BundleManager : MonoBehaviour
         Debug.Log("Successfully loaded " + bundleName + ".");
       }
     }
+    www.Dispose();
 
     //Do whatever was passed into the method as the "callback"
     if (downloadCallback != null)

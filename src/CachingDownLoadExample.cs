@@ -22,5 +22,6 @@ public class CachingDownLoadExample : MonoBehaviour
     {
       Debug.Log("fail : " + www);
     }
+    www.Dispose();
   }
 }

@@ -19,6 +19,7 @@ public class CameraBez_Manager : MonoBehaviour
 
     private void Start()
     {
+        initVals();
     }
 
     /// <summary>
@@ -170,6 +171,7 @@ public class CameraBez_Manager : MonoBehaviour
     /// </summary>
     private void pathFinish()
     {
+        bMoving = false;
         SoundManager.Audio.SoundPause(3);
         GameFlow.Flow.AimCheck = true;
         GameFlow.Flow.startTime = DateTime.Now;

@@ -33,6 +33,7 @@ public class Canvas_ArrestCongratulation : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds(1f);
 		this.animatorObj.SetActive(true);
 		this.animator[0].enabled = false;
+		this.animator[1].enabled = true;
 		yield return new UnityEngine.WaitForSeconds(4f);
 		SoundManager.Audio.SoundAddPlay(1, "bgm_result", true);
 		switch (GameFlow.Flow.nSelect)

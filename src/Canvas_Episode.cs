@@ -473,9 +473,9 @@ public class Canvas_Episode : MonoBehaviour {
 					GameFlow.Flow.EpisodeType[SelectNum], SelectNum, true);
 			}
 			GameFlow.Flow.canvas_EpisodeSelect.SetBoxCollider(true);
-			// The card at index nSelect is called again to redraw its info. This reuses the tap
+			// The card in nSelect's slot is called again to redraw its info. This reuses the tap
 			// handling of that card.
-			GameFlow.Flow.canvas_EpisodeSelect.episode[GameFlow.Flow.nSelect].SetEpisodeInfo();
+			GameFlow.Flow.canvas_EpisodeSelect.episode[GameFlow.Flow.nSelect % 3].SetEpisodeInfo();
 			GameFlow.Flow.canvas_Button.SetButtonType((int)ButtonType.BACK);
 
 		}else{
@@ -561,7 +561,7 @@ public class Canvas_Episode : MonoBehaviour {
 
 				// The ep_id "201" episode adds a note to the message, and EpisodeResult does not
 				// charge for it.
-				if(CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["ep_id"].ToString() == "201"){
+				if(CsvLoading.Csv.EpisodeData[SelectNum]["ep_id"].ToString() == "201"){
 					askmessage += GameFlow.GetStringTex("msgEp1Free");
 				}
 				string yestext    = GameFlow.GetStringTex("btnOk");

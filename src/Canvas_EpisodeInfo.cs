@@ -89,6 +89,7 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 		{
 			this.EpisodeProfileAni[j].enabled = false;
 			this.EpisodePointOutSelect[j].SetActive(false);
+			this.EpisodePersonSelectCheck[j] = false;
 		}
 		this.EpisodeInfoAni.enabled = true;
 		this.EpisodeInfoAni.Play("Epd_openani");

@@ -25,8 +25,8 @@ public class Canvas_EpisodeSelect : MonoBehaviour {
 	private static Canvas_EpisodeSelect Canvas_epSelect = null;
 	
 	/// <summary>
-	/// Lazy accessor. Creating the object attaches a new component, but the field is only set in
-	/// its Start or SetEpisode, so the first call here still returns null.
+	/// Lazy accessor. With no board registered yet by Start or SetEpisode, it creates an object
+	/// with a new component and keeps that one.
 	/// </summary>
 	public static Canvas_EpisodeSelect Canvas_EpSelect
 	{
@@ -36,7 +36,7 @@ public class Canvas_EpisodeSelect : MonoBehaviour {
 			if(null == Canvas_epSelect){
 				
 				GameObject GameObj = new GameObject("EpisodeSelect_Canvas", typeof(Canvas_EpisodeSelect));
-				
+				Canvas_epSelect = GameObj.GetComponent<Canvas_EpisodeSelect>();
 			}
 			
 			return Canvas_epSelect;
@@ -116,11 +116,11 @@ public class Canvas_EpisodeSelect : MonoBehaviour {
 			
 		}
 		
-		MoveObj[0].SetActive(false);
+		MoveObj[0].SetActive(SelectPage != 0);
 		MoveObj[1].SetActive(false);
 		
 		// With three or fewer episodes there is only one page and both arrows stay hidden.
-		if(CsvLoading.Csv.EpisodeData.Count > 3){
+		if(CsvLoading.Csv.EpisodeData.Count > SelectPage * 3 +3){
 			
 			MoveObj[1].SetActive(true);
 			
@@ -183,10 +183,10 @@ public class Canvas_EpisodeSelect : MonoBehaviour {
 			
 		}
 		
-		MoveObj[0].SetActive(false);
+		MoveObj[0].SetActive(SelectPage != 0);
 		MoveObj[1].SetActive(false);
 		
-		if(CsvLoading.Csv.EpisodeData.Count > 3){
+		if(CsvLoading.Csv.EpisodeData.Count > SelectPage * 3 +3){
 			
 			MoveObj[1].SetActive(true);
 			

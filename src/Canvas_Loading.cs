@@ -24,43 +24,43 @@ public class Canvas_Loading : MonoBehaviour
 
     void Update()
     {
-         if ((DateTime.Now.Second - Secondtime) % 10 == 0)
+         if ((DateTime.Now.Second - Secondtime + 60) % 10 == 0)
         {
             loadingLabel.text = stLoading;
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 1)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 1)
         {
             loadingLabel.text = stLoading + ".";
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 2)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 2)
         {
             loadingLabel.text = stLoading + "..";
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 3)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 3)
         {
             loadingLabel.text = stLoading + "...";
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 4)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 4)
         {
             loadingLabel.text = stLoading + "....";
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 5)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 5)
         {
             loadingLabel.text = stLoading + ".....";
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 6)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 6)
         {
             loadingLabel.text = stLoading + "......";
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 7)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 7)
         {
             loadingLabel.text = stLoading + ".......";
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 8)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 8)
         {
             loadingLabel.text = stLoading + "........";
         }
-        else if ((DateTime.Now.Second - Secondtime) % 10 == 9)
+        else if ((DateTime.Now.Second - Secondtime + 60) % 10 == 9)
         {
             loadingLabel.text = stLoading + ".........";
         }

@@ -28,9 +28,9 @@ public class EvidencePopup : MonoBehaviour
     {
         Vector3 pos = Camera.main.WorldToScreenPoint(transform.position);
 
-        // Screen coordinates outside 0..width or 0..height mean the popup has left the camera
-        // view.
-        if (pos.x > Screen.width || pos.x < 0 || pos.y > Screen.height || pos.y < 0)
+        // Screen coordinates outside 0..width or 0..height, or a point behind the camera, mean the
+        // popup has left the camera view.
+        if (pos.x > Screen.width || pos.x < 0 || pos.y > Screen.height || pos.y < 0 || pos.z < 0)
         {
             Destroy(gameObject);
             bCheck = false;

@@ -679,7 +679,7 @@ public class GameFlow : MonoBehaviour {
 		if (string.IsNullOrEmpty (www.error)) 
 		{
 			AssetBundle bundle										= www.assetBundle;
-			AssetBundleRequest request								= bundle.LoadAssetAsync(name, typeof(GameObject));
+			AssetBundleRequest request								= bundle == null ? null : bundle.LoadAssetAsync(name, typeof(GameObject));
 			yield return request;
 			if(bundle == null)
 			{
@@ -703,6 +703,7 @@ public class GameFlow : MonoBehaviour {
 		else 
 		{
 			Debug.LogError("Error!! : " + www.error);
+			www.Dispose ();
 		}
 	}
 

@@ -122,7 +122,7 @@ public class IntroScene : MonoBehaviour
 
                 AssetBundleRequest request = bundle.LoadAssetAsync(name, typeof(GameObject));
                 yield return request;
-                obj = Instantiate(bundle.LoadAllAssets()[0]) as GameObject;
+                obj = Instantiate(request.asset) as GameObject;
 
                 // Free up memory by unloading the bundle.
                 bundle.Unload(false);
@@ -158,6 +158,7 @@ public class IntroScene : MonoBehaviour
                     Debug.Log(bundle.GetAllAssetNames()[i]);
                     obj = Instantiate(bundle.LoadAllAssets()[i]) as GameObject;
                 }
+                bundle.Unload(false);
 
                 SoundManager.Audio.SoundPlay(1, "bgm_lobby", true);
             }            

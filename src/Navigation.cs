@@ -151,9 +151,7 @@ public class Navigation : MonoBehaviour
         if (SoundManager.Sound[3].clip != null)
         {
             System.TimeSpan time2 = System.DateTime.Now - TutorialStartTime;
-            // TimeSpan.Seconds is only the seconds component (0-59), not the total. A clip of 60 s
-            // or longer would therefore never satisfy this test.
-            if (time2.Seconds > SoundManager.Sound[3].clip.length)
+            if (time2.TotalSeconds > SoundManager.Sound[3].clip.length)
             {
                 TextBG[2].SetActive(false);
                 Tutorial.text = string.Empty;
@@ -455,14 +453,13 @@ public class Navigation : MonoBehaviour
             EvidenceThink.gameObject.SetActive(false);
             GameFlow.Flow.bEvidenceThink = false;
             GameFlow.Flow.stEvidencePressName = string.Empty;
-            // Both tutorial 5 and tutorial 6 may be queued in the same frame. The second
-            // assignment overwrites TutorialType before either coroutine runs, so both coroutines
-            // read type 6.
+            // Both tutorial 5 and tutorial 6 may be queued in the same frame: each coroutine
+            // takes its own type, and 6 waits until 5 has been told.
             if (!GameFlow.Flow.Tutorial[5])
             {
                 bNarration=true;
                 TutorialType = 5;
-                StartCoroutine("TutorialCheck");
+                StartCoroutine("TutorialCheck", 5);
             }
 
             // All evidence counts as found when the collected count equals the number of evidence
@@ -474,7 +471,7 @@ public class Navigation : MonoBehaviour
                 {
                     bNarration=true;
                     TutorialType = 6;
-                    StartCoroutine("TutorialCheck");
+                    StartCoroutine("TutorialCheck", 6);
                 }
 
                 if (CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["ep_id"].ToString() == "201")
@@ -552,18 +549,20 @@ public class Navigation : MonoBehaviour
 
     /// <summary>
     /// Waits one second, then shows the queued tutorial unless it was already completed in the
-    /// meantime.
+    /// meantime. Tutorial 6 first waits for tutorial 5 to be done.
     /// </summary>
-    IEnumerator TutorialCheck()
+    IEnumerator TutorialCheck(int type)
     {
         yield return new WaitForSeconds(1.0f);
-        if (!GameFlow.Flow.Tutorial[TutorialType])
+        while (type == 6 && !GameFlow.Flow.Tutorial[5])
+            yield return null;
+        if (!GameFlow.Flow.Tutorial[type])
         {
-            GameFlow.Flow.gvrMain.Navigation.GetComponent<Navigation>().SetTutorialInfo(CsvLoading.Csv.TutorialData[TutorialType]["dialogue"].ToString(), TutorialType);
+            GameFlow.Flow.gvrMain.Navigation.GetComponent<Navigation>().SetTutorialInfo(CsvLoading.Csv.TutorialData[type]["dialogue"].ToString(), type);
             if (PlayerPrefs.GetInt("VoiceSound") == 0)
             {
                 SoundManager.Audio.SoundOn(4);
-                SoundManager.Audio.SoundPlay(4, CsvLoading.Csv.TutorialData[TutorialType]["sfx"].ToString(), false);
+                SoundManager.Audio.SoundPlay(4, CsvLoading.Csv.TutorialData[type]["sfx"].ToString(), false);
             }
         }
 

@@ -44,6 +44,9 @@ public class Test : MonoBehaviour
 		}
 
 		AssetBundle assetBundle = www.assetBundle;
+		if (assetBundle != null)
+			assetBundle.Unload(false);
+		www.Dispose();
 		// A null request means the manager could not start the load, and the coroutine stops
 		// there.
 		var request = AssetBundleManager.LoadAssetAsync("office", "Office1", typeof(GameObject));

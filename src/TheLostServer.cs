@@ -218,7 +218,8 @@ public class TheLostServer : MonoBehaviour
 			            case 2:
 				            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeReStart = false;
 				            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeOpen = false;
-                            GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
+                            if (GameFlow.Flow.canvas_Popup != null)
+                                GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
 
 				            stInfo = GameFlow.GetStringTex("msgShortageCard");
 				            stInfo2 = GameFlow.GetStringTex("msgRemoveHMD");
@@ -302,7 +303,8 @@ public class TheLostServer : MonoBehaviour
 			            case 2:
                             Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeReStart = false;
                             Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeOpen = false;
-                            GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
+                            if (GameFlow.Flow.canvas_Popup != null)
+                                GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
                             stInfo = GameFlow.GetStringTex("msgShortageCard");
                             stInfo2 = GameFlow.GetStringTex("msgRemoveHMD");
                             stBtn1 = GameFlow.GetStringTex("btnOk");
@@ -353,7 +355,8 @@ public class TheLostServer : MonoBehaviour
                             break;
 			            // 보석 부족
 			            case 1:
-                            GameFlow.Flow.canvas_Popup.ClickClose();
+                            if (GameFlow.Flow.canvas_Popup != null)
+                                GameFlow.Flow.canvas_Popup.ClickClose();
                             stInfo = GameFlow.GetStringTex("msgNeedPoint");
 				            stBtn1 = GameFlow.GetStringTex("btnOk");
                             if (GameFlow.Flow.canvas_Popup == null)
@@ -860,7 +863,9 @@ public class TheLostServer : MonoBehaviour
             // OAuth2 토큰 재발급
             address = ip + "google/token/request";
             WWW www = new WWW(address);
-            StartCoroutine(WaitForRequest(8, www));
+            // No answer handler reads the token: 15 is an id no case takes, so the answer
+            // leaves the episode costs (8) alone.
+            StartCoroutine(WaitForRequest(15, www));
         }
     }
 

@@ -75,7 +75,7 @@ public class EpisodeTests : GameTest
 
 	// Job 13: the case is set up from its data, and a gaze at a waypoint walks the player there;
 	// with the voice off, the waypoint tutorial's caption ends after its fixed time and brings the
-	// waypoints back as its voice clip does.
+	// waypoints back as its voice clip does. A camera path played to a waypoint ends its move.
 	[Fact]
 	public void CaseIsSetUpAndTheWaypointsMoveThePlayer()
 	{
@@ -94,6 +94,11 @@ public class EpisodeTests : GameTest
 		Assert.Equal(waypoint.z, Flow.gvrMain.transform.position.z, 3);
 		Assert.False(Shown("waypoint2"));
 		Assert.True(Shown("waypoint1") && Shown("waypoint3"));
+
+		CameraBez_Manager paths = Engine.FindAny("CameraManager").GetComponent<CameraBez_Manager>();
+		paths.playPath(2, 1);
+		Assert.True(paths.getIsMoving());
+		Until(() => !paths.getIsMoving(), 2f);
 	}
 
 	static string Row(string evNo, string column)
@@ -257,6 +262,7 @@ public class EpisodeTests : GameTest
 
 		Until(() => Shown("canvas_Arrest_con"));
 		Assert.Contains(GameFlow.GetStringTex("msgSucResult"), Game.Texts("canvas_Arrest_con"));
+		Until(() => GameObject.Find("canvas_Arrest_con").GetComponent<Canvas_ArrestCongratulation>().animator[1].enabled, 3f);
 		Until(() => Shown("canvas_Arrest_s2_ep1"), 10f);
 		Assert.Contains(FirstCase["criminal_desc"].ToString(), Game.Texts("canvas_Arrest_s2_ep1"));
 		Gaze("EpisodeEnd");
@@ -317,11 +323,18 @@ public class EpisodeTests : GameTest
 	}
 
 	// Job 20: the ep_id scene holds no case: its BundleLoad downloads the bundle named by ep_id from
-	// the bundle server (the stand-in on 127.0.0.1) and puts the case it holds in the scene.
+	// the bundle server (the stand-in on 127.0.0.1) and puts the case it holds in the scene. A
+	// bundle the server does not hold ends the loading all the same.
 	[Fact]
 	public void CaseIsDownloadedFromTheBundleServer()
 	{
 		ChooseFirstCase();
+		Flow.AssetBundleLoad = true;
+		BundleLoad missing = new GameObject("BundleLoad").AddComponent<BundleLoad>();
+		missing.bundleURL = Game.Server.Url + "AssetBundle/Android/";
+		missing.stName = "none";
+		Until(() => !Flow.AssetBundleLoad, 5f);
+
 		// What AimManager.EpisodeMove and EpisodeMove do: the bundle's loading holds the case's
 		// setup, and the scene named by ep_id is loaded.
 		Flow.AssetBundleLoad = true;

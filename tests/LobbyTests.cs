@@ -138,7 +138,7 @@ public class LobbyTests : GameTest
 
 	// Job 9: the board's branches: a locked card is picked by the first gaze and the second tells
 	// it is not open yet; the lobby button's Cancel keeps the board; the back button returns to
-	// the office, where the computer takes the gaze again.
+	// the office, where the computer takes the gaze again; from a case file, it keeps the file.
 	[Fact]
 	public void BoardLockedCardCancelAndBack()
 	{
@@ -162,10 +162,18 @@ public class LobbyTests : GameTest
 		Gaze("BackBtn");
 		Until(() => !Shown("canvas_EpisodeSelect_s") && Shown("canvas_HomeBtn"));
 		Assert.True(GameObject.Find("ComputerCollider").GetComponent<BoxCollider>().enabled);
+
+		Gaze("ComputerCollider");
+		Gaze("Episode");
+		Until(() => Shown("canvas_EpisodeInfo_s") && !Shown("canvas_EpisodeSelect_s"));
+		Gaze("LobbyBtn");
+		Gaze("Cancel");
+		Assert.True(GameFlow.Flow.canvas_EpisodeInfo.EpisodeInfoColliderObj[0].GetComponent<BoxCollider>().enabled);
 	}
 
 	// A card of the board's second page (SelectNum 3, shown in slot 0) is highlighted in its slot,
-	// and the server's shortage answer for it resets that slot's card.
+	// and the server's shortage answer for it resets that slot's card. With a fourth case, the
+	// board opened at it shows its page with the arrow back to the first.
 	[Fact]
 	public void SecondPageCardUsesItsSlot()
 	{
@@ -198,10 +206,20 @@ public class LobbyTests : GameTest
 		{
 			System.IO.File.Delete(answer);
 		}
+
+		var fourth = new System.Collections.Generic.Dictionary<string, object>(CsvLoading.Csv.EpisodeData[2]);
+		fourth["no"] = "4";
+		CsvLoading.Csv.EpisodeData.Add(fourth);
+		GameFlow.Flow.NowPlayEpisode = 3;
+		GameFlow.Flow.canvas_EpisodeSelect.SetEpisode();
+		Assert.True(GameFlow.Flow.canvas_EpisodeSelect.MoveObj[0].activeSelf);
+		Assert.False(GameFlow.Flow.canvas_EpisodeSelect.MoveObj[1].activeSelf);
+		Assert.False(GameFlow.Flow.canvas_EpisodeSelect.episode[1].gameObject.activeSelf);
 	}
 
 	// Job 9: the board shows a card per EpisodeData row, the card opens the file with the
-	// episode's people, and Select starts the episode.
+	// episode's people (reopened, it has its first person picked again), and Select starts the
+	// episode.
 	[Fact]
 	public void EpisodeBoardOpensTheFileAndStartsTheEpisode()
 	{
@@ -222,10 +240,15 @@ public class LobbyTests : GameTest
 				Assert.Contains(person["per_name"].ToString(), file);
 		}
 		Assert.Contains(GameFlow.GetStringTex("labelSuspect"), file);
+		Canvas_EpisodeInfo info = GameFlow.Flow.canvas_EpisodeInfo;
+		GazeAt(info.EpisodePersonObj[2]);
+		Assert.Equal(new[] { false, false, true, false, false }, info.EpisodePersonSelectCheck);
 		Gaze("EpisodeBackBtn");
 		Until(() => Shown("canvas_EpisodeSelect_s") && !Shown("canvas_EpisodeInfo_s"));
 
 		Gaze("Episode");
+		Until(() => Shown("canvas_EpisodeInfo_s"));
+		Assert.Equal(new[] { true, false, false, false, false }, info.EpisodePersonSelectCheck);
 		Gaze("Select");
 		Assert.Contains(GameFlow.GetStringTex("msgEpStart"), Game.Texts("canvas_Popup_2"));
 		Gaze("Confirmation");

@@ -287,10 +287,10 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine, null);
 		}
 
-		public Coroutine StartCoroutine(string methodName)
+		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
 			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
+			return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, value == null ? null : new object[] { value }), methodName);
 		}
 
 		public void StopCoroutine(string methodName)

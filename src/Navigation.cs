@@ -555,7 +555,9 @@ public class Navigation : MonoBehaviour
     {
         yield return new WaitForSeconds(1.0f);
         while (type == 6 && !GameFlow.Flow.Tutorial[5])
+        {
             yield return null;
+        }
         if (!GameFlow.Flow.Tutorial[type])
         {
             GameFlow.Flow.gvrMain.Navigation.GetComponent<Navigation>().SetTutorialInfo(CsvLoading.Csv.TutorialData[type]["dialogue"].ToString(), type);

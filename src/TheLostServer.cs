@@ -219,7 +219,9 @@ public class TheLostServer : MonoBehaviour
 				            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeReStart = false;
 				            Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeOpen = false;
                             if (GameFlow.Flow.canvas_Popup != null)
+                            {
                                 GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
+                            }
 
 				            stInfo = GameFlow.GetStringTex("msgShortageCard");
 				            stInfo2 = GameFlow.GetStringTex("msgRemoveHMD");
@@ -304,7 +306,9 @@ public class TheLostServer : MonoBehaviour
                             Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeReStart = false;
                             Canvas_EpisodeSelect.Canvas_EpSelect.episode[GameFlow.Flow.nSelect % 3].bEpisodeOpen = false;
                             if (GameFlow.Flow.canvas_Popup != null)
+                            {
                                 GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
+                            }
                             stInfo = GameFlow.GetStringTex("msgShortageCard");
                             stInfo2 = GameFlow.GetStringTex("msgRemoveHMD");
                             stBtn1 = GameFlow.GetStringTex("btnOk");
@@ -356,7 +360,9 @@ public class TheLostServer : MonoBehaviour
 			            // 보석 부족
 			            case 1:
                             if (GameFlow.Flow.canvas_Popup != null)
+                            {
                                 GameFlow.Flow.canvas_Popup.ClickClose();
+                            }
                             stInfo = GameFlow.GetStringTex("msgNeedPoint");
 				            stBtn1 = GameFlow.GetStringTex("btnOk");
                             if (GameFlow.Flow.canvas_Popup == null)
@@ -863,8 +869,7 @@ public class TheLostServer : MonoBehaviour
             // OAuth2 토큰 재발급
             address = ip + "google/token/request";
             WWW www = new WWW(address);
-            // No answer handler reads the token: 15 is an id no case takes, so the answer
-            // leaves the episode costs (8) alone.
+            // No handler reads the token; 15 is an id no case takes, so the costs (8) stay.
             StartCoroutine(WaitForRequest(15, www));
         }
     }

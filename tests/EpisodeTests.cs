@@ -59,7 +59,7 @@ public class EpisodeTests : GameTest
 		Until(() => Shown("canvas_EpisodeInfo_s"));
 	}
 
-	/// <summary>Starts the first case from its file on the board, as job 9 does.</summary>
+	/// <summary>Starts the first case from its file on the board, as a player does.</summary>
 	void EnterFirstCase(bool online = false)
 	{
 		ChooseFirstCase(online);
@@ -73,7 +73,7 @@ public class EpisodeTests : GameTest
 		return string.Format(GameFlow.GetStringTex("guideCollectDesc"), found, FirstCase["num_evidence"]);
 	}
 
-	// Job 13: the case is set up from its data, and a gaze at a waypoint walks the player there;
+	// The case is set up from its data, and a gaze at a waypoint walks the player there;
 	// with the voice off, the waypoint tutorial's caption ends after its fixed time and brings the
 	// waypoints back as its voice clip does. A camera path played to a waypoint ends its move.
 	[Fact]
@@ -111,7 +111,7 @@ public class EpisodeTests : GameTest
 		return null;
 	}
 
-	// Job 14: a carried piece is taken by the hand, a static one shows its popup where it lies; the
+	// A carried piece is taken by the hand, a static one shows its popup where it lies; the
 	// guide counts each, and the piece's thought is told.
 	[Fact]
 	public void PiecesArePickedUpAndCountedInTheGuide()
@@ -132,7 +132,7 @@ public class EpisodeTests : GameTest
 		Until(() => Guide.EvidenceThink.text == Row("101", "desc"));
 	}
 
-	// Job 15: the menu opens on a gaze, its evidence list holds the pieces found, and a card shows
+	// The menu opens on a gaze, its evidence list holds the pieces found, and a card shows
 	// the piece's detail; Menu closes the list, then the menu.
 	[Fact]
 	public void MenuShowsTheEvidenceListAndADetail()
@@ -169,7 +169,7 @@ public class EpisodeTests : GameTest
 		Until(() => Shown("GameMenu") && !Shown("Evidence"));
 	}
 
-	// Job 17: the epilogue (shown after a later case's EpisodeEnd; the T key shows it too) ends by
+	// The epilogue (shown after a later case's EpisodeEnd; the T key shows it too) ends by
 	// itself and takes the player back to the office.
 	[Fact]
 	public void EpilogueEndsInTheOffice()
@@ -181,7 +181,7 @@ public class EpisodeTests : GameTest
 		Assert.Equal(GameFlow.GameFlowState.EpisodeSelect, Flow.CurrentGameState);
 	}
 
-	// Job 18: EpisodeScene in the menu asks first; Confirmation leaves the case for the office.
+	// EpisodeScene in the menu asks first; Confirmation leaves the case for the office.
 	[Fact]
 	public void LeavingTheCaseFromTheMenu()
 	{
@@ -237,7 +237,7 @@ public class EpisodeTests : GameTest
 			Gaze(step);
 	}
 
-	// Jobs 16, 17 (success) and 19: the first case's tutorial (steps 3-6) guides the player through
+	// The first case's tutorial (steps 3-6) guides the player through
 	// the rooms and the pieces; the case file then points out the criminal, the congratulation and
 	// the case's report follow, and EpisodeEnd goes back to the office with the case kept as solved.
 	[Fact]
@@ -271,7 +271,7 @@ public class EpisodeTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("EpisodeResult"));
 	}
 
-	// Job 17 (failure): online, a wrong suspect shows the fail screen; RePointOut asks the server
+	// Online, a wrong suspect shows the fail screen; RePointOut asks the server
 	// for another try, free on the first case, and opens the case file again; after a second
 	// failure EpisodeGiveUp leaves for the office with the case not cleared.
 	[Fact]
@@ -304,7 +304,7 @@ public class EpisodeTests : GameTest
 		Assert.Contains("\"episodeclear\":0", Post("logineditor", Flow.UID));
 	}
 
-	// Job 20: at the end of the door's camera path the lobby moves to "EpisodeScene", which loads
+	// At the end of the door's camera path the lobby moves to "EpisodeScene", which loads
 	// the case's scene from the episode's asset bundle through AssetBundleManager, added to it;
 	// the case is set up once the bundle's loading is over, and it plays.
 	[Fact]
@@ -322,7 +322,7 @@ public class EpisodeTests : GameTest
 		Until(() => Flow.CurrentWayPoint == GameFlow.WayPoint.Two && !Shown("waypoint2"));
 	}
 
-	// Job 20: the ep_id scene holds no case: its BundleLoad downloads the bundle named by ep_id from
+	// The ep_id scene holds no case: its BundleLoad downloads the bundle named by ep_id from
 	// the bundle server (the stand-in on 127.0.0.1) and puts the case it holds in the scene. A
 	// bundle the server does not hold ends the loading all the same.
 	[Fact]

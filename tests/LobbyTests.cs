@@ -79,7 +79,7 @@ public class LobbyTests : GameTest
 		Until(() => Shown("canvas_Court"));
 	}
 
-	// Job 7: entering VR shows the HMD guide, then the lobby's title menu.
+	// Entering VR shows the HMD guide, then the lobby's title menu.
 	[Fact]
 	public void EnterVrShowsTheHmdGuideThenTheLobbyTitle()
 	{
@@ -93,7 +93,7 @@ public class LobbyTests : GameTest
 		Assert.False(Shown("canvas_Login"));
 	}
 
-	// Job 6: EXIT on the lobby's title asks first; Cancel stays, Confirmation quits.
+	// EXIT on the lobby's title asks first; Cancel stays, Confirmation quits.
 	[Fact]
 	public void ExitFromTheLobbyTitleAsksThenQuits()
 	{
@@ -109,7 +109,7 @@ public class LobbyTests : GameTest
 		Assert.True(Engine.QuitRequested);
 	}
 
-	// Job 8: Start opens the office; tutorials 0-2 are told on the way to an episode's file and
+	// Start opens the office; tutorials 0-2 are told on the way to an episode's file and
 	// kept as seen; the lobby button leads back to the title menu.
 	[Fact]
 	public void OfficeTutorialsAreKeptAndTheLobbyButtonLeadsToTheTitle()
@@ -136,7 +136,7 @@ public class LobbyTests : GameTest
 		Until(() => Shown("canvas_logostart") && !Shown("canvas_EpisodeInfo_s"));
 	}
 
-	// Job 9: the board's branches: a locked card is picked by the first gaze and the second tells
+	// The board's branches: a locked card is picked by the first gaze and the second tells
 	// it is not open yet; the lobby button's Cancel keeps the board; the back button returns to
 	// the office, where the computer takes the gaze again; from a case file, it keeps the file.
 	[Fact]
@@ -217,7 +217,7 @@ public class LobbyTests : GameTest
 		Assert.False(GameFlow.Flow.canvas_EpisodeSelect.episode[1].gameObject.activeSelf);
 	}
 
-	// Job 9: the board shows a card per EpisodeData row, the card opens the file with the
+	// The board shows a card per EpisodeData row, the card opens the file with the
 	// episode's people (reopened, it has its first person picked again), and Select starts the
 	// episode.
 	[Fact]
@@ -256,7 +256,7 @@ public class LobbyTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("NowPlayEpisode"));
 	}
 
-	// Job 10: after the first clear online, the lobby's episode-open tutorial ends on the popup
+	// After the first clear online, the lobby's episode-open tutorial ends on the popup
 	// that sends the player, HMD off, out to the shop.
 	[Fact]
 	public void OnlineFirstClearSendsThePlayerToTheShop()
@@ -286,7 +286,7 @@ public class LobbyTests : GameTest
 		OpenBoard();
 	}
 
-	// Job 10: online, the server answers the locked card after the open one: the one before must
+	// Online, the server answers the locked card after the open one: the one before must
 	// be cleared first; a cleared episode is replayed from its file, which says it is complete.
 	[Fact]
 	public void OnlineBoardAsksTheServerAndReplaysAClearedEpisode()
@@ -314,7 +314,7 @@ public class LobbyTests : GameTest
 		Until(() => Engine.ActiveScene == "Episode00" + CsvLoading.Csv.EpisodeData[0]["no"]);
 	}
 
-	// Job 11: the shop lists CourtData's four packages; the store's refusal shows its reason and
+	// The shop lists CourtData's four packages; the store's refusal shows its reason and
 	// credits nothing, a paid purchase is credited by the server.
 	[Fact]
 	public void ShopShowsDeclinedReasonAndCreditsAPaidPurchase()
@@ -349,7 +349,7 @@ public class LobbyTests : GameTest
 		Assert.Equal(GameServer.StartPoint + GameServer.Products["point_01"], GameFlow.Flow.GamePoint);
 	}
 
-	// Job 12: a watched ad credits points online, then the ad button waits out its cool-down.
+	// A watched ad credits points online, then the ad button waits out its cool-down.
 	[Fact]
 	public void RewardedAdCreditsPointsThenCoolsDown()
 	{
@@ -367,7 +367,7 @@ public class LobbyTests : GameTest
 		Assert.Equal(GameServer.StartPoint + GameServer.AdsReward, GameFlow.Flow.GamePoint);
 	}
 
-	// Job 12: a cool-down that has run out gives the ad button back.
+	// A cool-down that has run out gives the ad button back.
 	[Fact]
 	public void ExpiredAdCoolDownEnablesTheAdAgain()
 	{
@@ -381,7 +381,7 @@ public class LobbyTests : GameTest
 		Assert.Equal(string.Empty, PlayerPrefs.GetString("EndAds"));
 	}
 
-	// Job 12: rating the app credits points once; the rate button is gone afterwards.
+	// Rating the app credits points once; the rate button is gone afterwards.
 	[Fact]
 	public void RatingTheAppCreditsPointsOnce()
 	{

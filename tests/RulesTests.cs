@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: local progress, the string table, the store's failure reasons.</summary>
+/// <summary>The rules the game rests on: local progress, the string table, the store's failure reasons.</summary>
 public class RulesTests : GameTest
 {
 	[Fact]

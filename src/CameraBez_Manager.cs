@@ -214,29 +214,28 @@ public class CameraBez_Manager : MonoBehaviour
             // 699 leave the waypoint unchanged.
             if (GameFlow.Flow.stName.Contains("raycast_sign"))
             {
-                string a = GameFlow.Flow.stName.Replace("raycast_sign", String.Empty);
-                int num = Int32.Parse(a);
-                if (num >= 100 && num < 200)
+                int signNo = Int32.Parse(GameFlow.Flow.stName.Replace("raycast_sign", String.Empty));
+                if (signNo >= 100 && signNo < 200)
                 {
                     GameFlow.Flow.SetWayPoint(GameFlow.WayPoint.One);
                 }
-                else if (num >= 200 && num < 300)
+                else if (signNo >= 200 && signNo < 300)
                 {
                     GameFlow.Flow.SetWayPoint(GameFlow.WayPoint.Two);
                 }
-                else if (num >= 300 && num < 400)
+                else if (signNo >= 300 && signNo < 400)
                 {
                     GameFlow.Flow.SetWayPoint(GameFlow.WayPoint.Three);
                 }
-                else if (num >= 400 && num < 500)
+                else if (signNo >= 400 && signNo < 500)
                 {
                     GameFlow.Flow.SetWayPoint(GameFlow.WayPoint.Four);
                 }
-                else if (num >= 500 && num < 600)
+                else if (signNo >= 500 && signNo < 600)
                 {
                     GameFlow.Flow.SetWayPoint(GameFlow.WayPoint.Five);
                 }
-                else if (num >= 600 && num < 700)
+                else if (signNo >= 600 && signNo < 700)
                 {
                     GameFlow.Flow.SetWayPoint(GameFlow.WayPoint.Six);
                 }

@@ -163,8 +163,8 @@ public class Canvas_Arrest : UnityEngine.MonoBehaviour
 		SoundManager.Audio.SoundPause(2);
 		// Unlike Suspect, this strips "Profile" from the name. For example, per_img "P1Profile" in
 		// episode no 3 loads "Canvas/Episode/Ep3/P1".
-		string text = CsvLoading.Csv.EpisodePersonData[GameFlow.Flow.AimManager.PersonSelect]["per_img"].ToString();
-		this.ArrestCharacter.material = UnityEngine.Resources.Load<UnityEngine.Material>("Canvas/Episode/Ep" + CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["no"].ToString() + "/" + text.Replace("Profile", string.Empty));
+		string perImg = CsvLoading.Csv.EpisodePersonData[GameFlow.Flow.AimManager.PersonSelect]["per_img"].ToString();
+		this.ArrestCharacter.material = UnityEngine.Resources.Load<UnityEngine.Material>("Canvas/Episode/Ep" + CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["no"].ToString() + "/" + perImg.Replace("Profile", string.Empty));
 		this.ArrestCharacter.gameObject.SetActive(true);
 		if (arrest)
 		{

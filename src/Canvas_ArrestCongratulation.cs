@@ -43,10 +43,10 @@ public class Canvas_ArrestCongratulation : UnityEngine.MonoBehaviour
 			// needs a GameObject named "Canvas" with a CanvasBase.
 			if (GameFlow.Flow.canvas_ArrestSucess_EP1 == null)
 			{
-				UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_ArrestSucess_EP1.gameObject;
-				gameObject.transform.localScale = new UnityEngine.Vector3(2.5f, 2.5f, 1f);
-				gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
-				GameFlow.Flow.canvas_ArrestSucess_EP1 = gameObject.GetComponent<Canvas_ArrestSucess_EP1>();
+				UnityEngine.GameObject viewObj = UnityEngine.GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_ArrestSucess_EP1.gameObject;
+				viewObj.transform.localScale = new UnityEngine.Vector3(2.5f, 2.5f, 1f);
+				viewObj.name = viewObj.name.Replace("(Clone)", string.Empty);
+				GameFlow.Flow.canvas_ArrestSucess_EP1 = viewObj.GetComponent<Canvas_ArrestSucess_EP1>();
 			}
 			GameFlow.Flow.canvas_ArrestSucess_EP1.transform.position = GameFlow.Flow.PrefabTransform.position;
 			GameFlow.Flow.canvas_ArrestSucess_EP1.transform.localEulerAngles = new UnityEngine.Vector3(0f, GameFlow.Flow.AimAngleY, 0f);
@@ -57,10 +57,10 @@ public class Canvas_ArrestCongratulation : UnityEngine.MonoBehaviour
 		case 1:
 			if (GameFlow.Flow.canvas_ArrestSucess_EP2 == null)
 			{
-				UnityEngine.GameObject gameObject2 = UnityEngine.GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_ArrestSucess_EP2.gameObject;
-				gameObject2.transform.localScale = new UnityEngine.Vector3(2.5f, 2.5f, 1f);
-				gameObject2.name = gameObject2.name.Replace("(Clone)", string.Empty);
-				GameFlow.Flow.canvas_ArrestSucess_EP2 = gameObject2.GetComponent<Canvas_ArrestSucess_EP2>();
+				UnityEngine.GameObject viewObj = UnityEngine.GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_ArrestSucess_EP2.gameObject;
+				viewObj.transform.localScale = new UnityEngine.Vector3(2.5f, 2.5f, 1f);
+				viewObj.name = viewObj.name.Replace("(Clone)", string.Empty);
+				GameFlow.Flow.canvas_ArrestSucess_EP2 = viewObj.GetComponent<Canvas_ArrestSucess_EP2>();
 			}
 			GameFlow.Flow.canvas_ArrestSucess_EP2.transform.position = GameFlow.Flow.PrefabTransform.position;
 			GameFlow.Flow.canvas_ArrestSucess_EP2.transform.localEulerAngles = new UnityEngine.Vector3(0f, GameFlow.Flow.AimAngleY, 0f);
@@ -70,10 +70,10 @@ public class Canvas_ArrestCongratulation : UnityEngine.MonoBehaviour
 		case 2:
 			if (GameFlow.Flow.canvas_ArrestSucess_EP3 == null)
 			{
-				UnityEngine.GameObject gameObject3 = UnityEngine.GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_ArrestSucess_EP3.gameObject;
-				gameObject3.transform.localScale = new UnityEngine.Vector3(2.5f, 2.5f, 1f);
-				gameObject3.name = gameObject3.name.Replace("(Clone)", string.Empty);
-				GameFlow.Flow.canvas_ArrestSucess_EP3 = gameObject3.GetComponent<Canvas_ArrestSucess_EP3>();
+				UnityEngine.GameObject viewObj = UnityEngine.GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_ArrestSucess_EP3.gameObject;
+				viewObj.transform.localScale = new UnityEngine.Vector3(2.5f, 2.5f, 1f);
+				viewObj.name = viewObj.name.Replace("(Clone)", string.Empty);
+				GameFlow.Flow.canvas_ArrestSucess_EP3 = viewObj.GetComponent<Canvas_ArrestSucess_EP3>();
 			}
 			GameFlow.Flow.canvas_ArrestSucess_EP3.transform.position = GameFlow.Flow.PrefabTransform.position;
 			GameFlow.Flow.canvas_ArrestSucess_EP3.transform.localEulerAngles = new UnityEngine.Vector3(0f, GameFlow.Flow.AimAngleY, 0f);

@@ -104,7 +104,7 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 		// match indices into this list, because SetPersonlInfo and SelectPointOut read it by the
 		// same number.
 		CsvLoading.Csv.EpisodePersonData.Clear();
-		int num = 0;
+		int slot = 0;
 		if (CsvLoading.Csv.EpisodePersonData.Count == 0)
 		{
 			for (int l = 0; l < CsvLoading.Csv.PersonData.Count; l++)
@@ -114,11 +114,11 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 					CsvLoading.Csv.EpisodePersonData.Add(CsvLoading.Csv.PersonData[l]);
 					// The file has five slots. An episode with more than five matching PersonData
 					// rows would index past EpisodePersonObj.
-					this.EpisodePersonObj[num].SetActive(true);
-					this.EpisodePersonObj[num].GetComponent<Canvas_PersonInfo>().SetInfo(num);
+					this.EpisodePersonObj[slot].SetActive(true);
+					this.EpisodePersonObj[slot].GetComponent<Canvas_PersonInfo>().SetInfo(slot);
 					// The first matching person is preselected and filled in directly, because no
 					// click arrives for it. Its profile animation is started by EpisodeFileAniSet.
-					if (num == 0)
+					if (slot == 0)
 					{
 						this.EpisodePersonSelectCheck[0] = true;
 						if (CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["ep_id"].ToString() == "201")
@@ -133,28 +133,28 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 						this.EpisodePersonInfoText[5].text = string.Format(GameFlow.GetStringTex("personJob"), CsvLoading.Csv.PersonData[l]["per_job"].ToString().Replace("_", ",").Replace("\\n", "\n"));
 						this.EpisodePersonInfoText[6].text = string.Format(GameFlow.GetStringTex("personRelation"), CsvLoading.Csv.PersonData[l]["per_connect"].ToString().Replace("_", ",").Replace("\\n", "\n"));
 						this.EpisodePersonInfoText[7].text = CsvLoading.Csv.PersonData[l]["per_info"].ToString().Replace("_", ",").Replace("\\n", "\n");
-						string b = CsvLoading.Csv.PersonData[l]["per_img"].ToString();
+						string perImg = CsvLoading.Csv.PersonData[l]["per_img"].ToString();
 						// All sprites in the sheet "Canvas/Episode/Ep{no}/{no}" are loaded. For no
 						// = 3, the path is "Canvas/Episode/Ep3/3". The portrait is the sprite
 						// named per_img with "Profile" removed; if no sprite matches, the previous
 						// portrait stays.
-						Sprite[] array = Resources.LoadAll<Sprite>(string.Concat(new object[]
+						Sprite[] sprites = Resources.LoadAll<Sprite>(string.Concat(new object[]
 						{
 							"Canvas/Episode/Ep",
 							CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["no"],
 							"/",
 							CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["no"]
 						}));
-						for (int m = 0; m < array.Length; m++)
+						for (int m = 0; m < sprites.Length; m++)
 						{
-							if (array[m].name == b.Replace("Profile", string.Empty))
+							if (sprites[m].name == perImg.Replace("Profile", string.Empty))
 							{
-								this.EpisodePersonImage.sprite = array[m];
+								this.EpisodePersonImage.sprite = sprites[m];
 								break;
 							}
 						}
 					}
-					num++;
+					slot++;
 				}
 			}
 		}
@@ -255,19 +255,19 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 		this.EpisodePersonInfoText[5].text = string.Format(GameFlow.GetStringTex("personJob"), CsvLoading.Csv.EpisodePersonData[num]["per_job"].ToString().Replace("_", ",").Replace("\\n", "\n"));
 		this.EpisodePersonInfoText[6].text = string.Format(GameFlow.GetStringTex("personRelation"), CsvLoading.Csv.EpisodePersonData[num]["per_connect"].ToString().Replace("_", ",").Replace("\\n", "\n"));
 		this.EpisodePersonInfoText[7].text = CsvLoading.Csv.EpisodePersonData[num]["per_info"].ToString().Replace("_", ",").Replace("\\n", "\n");
-		string b = CsvLoading.Csv.EpisodePersonData[num]["per_img"].ToString();
-		Sprite[] array = Resources.LoadAll<Sprite>(string.Concat(new object[]
+		string perImg = CsvLoading.Csv.EpisodePersonData[num]["per_img"].ToString();
+		Sprite[] sprites = Resources.LoadAll<Sprite>(string.Concat(new object[]
 		{
 			"Canvas/Episode/Ep",
 			CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["no"],
 			"/",
 			CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["no"]
 		}));
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < sprites.Length; i++)
 		{
-			if (array[i].name == b.Replace("Profile", string.Empty))
+			if (sprites[i].name == perImg.Replace("Profile", string.Empty))
 			{
-				this.EpisodePersonImage.sprite = array[i];
+				this.EpisodePersonImage.sprite = sprites[i];
 				break;
 			}
 		}
@@ -302,17 +302,17 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 		}
 		this.SetBoxCollider(true);
 		this.EpisodeData = episodeData;
-		int num2 = num + 1;
-		string text = string.Empty;
-		if (num2 < 10)
+		int episodeNo = num + 1;
+		string paddedNo = string.Empty;
+		if (episodeNo < 10)
 		{
-			text = "0" + num2.ToString();
+			paddedNo = "0" + episodeNo.ToString();
 		}
 		else
 		{
-			text = num2.ToString();
+			paddedNo = episodeNo.ToString();
 		}
-		this.EpisodeInfo.material = Resources.Load<Material>("Canvas/Episode/Ep" + text);
+		this.EpisodeInfo.material = Resources.Load<Material>("Canvas/Episode/Ep" + paddedNo);
 		this.EpisodePerson[0].gameObject.SetActive(false);
 		this.EpisodePerson[1].gameObject.SetActive(false);
 		this.EpisodePerson[2].gameObject.SetActive(false);
@@ -340,30 +340,30 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 		{
 			this.EpisodeCompletedCoverObj.SetActive(true);
 		}
-		int num3 = 0;
+		int slot = 0;
 		for (int j = 0; j < CsvLoading.Csv.PersonData.Count; j++)
 		{
 			if (string.Equals(CsvLoading.Csv.PersonData[j]["ep_id"].ToString(), CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["ep_id"].ToString()))
 			{
-				this.EpisodePerson[num3].gameObject.SetActive(true);
-				this.EpisodePerson[num3].material = Resources.Load<Material>(string.Concat(new object[]
+				this.EpisodePerson[slot].gameObject.SetActive(true);
+				this.EpisodePerson[slot].material = Resources.Load<Material>(string.Concat(new object[]
 				{
 					"Canvas/Episode/Ep",
 					CsvLoading.Csv.EpisodeData[GameFlow.Flow.nSelect]["no"],
 					"/",
 					CsvLoading.Csv.PersonData[j]["per_img"]
 				}));
-				this.EpisodePerson[num3].gameObject.GetComponent<Canvas_PersonInfo>().SetInfo(num3);
+				this.EpisodePerson[slot].gameObject.GetComponent<Canvas_PersonInfo>().SetInfo(slot);
 				// The first person is shown selected: enlarged by 1.1 on x and y and marked as
 				// opened.
-				if (num3 == 0)
+				if (slot == 0)
 				{
-					this.EpisodePersonSelect[num3].SetActive(true);
-					this.EpisodePerson[num3].rectTransform.localScale = new Vector3(1.1f, 1.1f, 1f);
+					this.EpisodePersonSelect[slot].SetActive(true);
+					this.EpisodePerson[slot].rectTransform.localScale = new Vector3(1.1f, 1.1f, 1f);
 					this.EpisodePersonOpenCheck[0] = true;
 				}
-				this.EpisodePersonDetail[num3] = CsvLoading.Csv.PersonData[j]["detail_img"].ToString();
-				num3++;
+				this.EpisodePersonDetail[slot] = CsvLoading.Csv.PersonData[j]["detail_img"].ToString();
+				slot++;
 			}
 		}
 		// The detail image is always the first person's. If the episode has no people,
@@ -460,10 +460,10 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 
 	public void ClickEpisodeStart()
 	{
-		string str = GameFlow.GetStringTex("msgEpStart");
+		string message = GameFlow.GetStringTex("msgEpStart");
 		if (GameFlow.Flow.EpisodeType[GameFlow.Flow.nSelect] == 4)
 		{
-			str = GameFlow.GetStringTex("msgAlreadyComplete");
+			message = GameFlow.GetStringTex("msgAlreadyComplete");
 		}
 		string btnText = GameFlow.GetStringTex("btnOk");
 		string btnText2 = GameFlow.GetStringTex("btnCancel");
@@ -472,17 +472,17 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 		// prefab anchor and the aim yaw on every call.
 		if (GameFlow.Flow.canvas_Popup == null)
 		{
-			GameObject gameObject = GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_Popup.gameObject;
-			gameObject.transform.localScale = new Vector3(3f, 3f, 1f);
-			gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
-			GameFlow.Flow.canvas_Popup = gameObject.GetComponent<Canvas_Popup>();
+			GameObject popupObj = GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_Popup.gameObject;
+			popupObj.transform.localScale = new Vector3(3f, 3f, 1f);
+			popupObj.name = popupObj.name.Replace("(Clone)", string.Empty);
+			GameFlow.Flow.canvas_Popup = popupObj.GetComponent<Canvas_Popup>();
 			GameFlow.Flow.canvas_Popup.gameObject.SetActive(true);
-			GameFlow.Flow.canvas_Popup.SetPopup(1, 0, btnText, str, btnText2, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.Possible);
+			GameFlow.Flow.canvas_Popup.SetPopup(1, 0, btnText, message, btnText2, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.Possible);
 		}
 		else
 		{
 			GameFlow.Flow.canvas_Popup.gameObject.SetActive(true);
-			GameFlow.Flow.canvas_Popup.SetPopup(1, 0, btnText, str, btnText2, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.Possible);
+			GameFlow.Flow.canvas_Popup.SetPopup(1, 0, btnText, message, btnText2, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.Possible);
 		}
 		GameFlow.Flow.canvas_Popup.transform.position = GameFlow.Flow.PrefabTransform.position;
 		GameFlow.Flow.canvas_Popup.transform.localEulerAngles = new Vector3(0f, GameFlow.Flow.AimAngleY, 0f);
@@ -512,22 +512,22 @@ public class Canvas_EpisodeInfo : MonoBehaviour
 		}
 		// nSelectNum keeps the accused index for use after the popup is confirmed.
 		this.nSelectNum = num;
-		string str = string.Format(GameFlow.GetStringTex("msgPointOut"), CsvLoading.Csv.EpisodePersonData[num]["per_name"].ToString());
+		string message = string.Format(GameFlow.GetStringTex("msgPointOut"), CsvLoading.Csv.EpisodePersonData[num]["per_name"].ToString());
 		string btnText = GameFlow.GetStringTex("btnOk");
 		string btnText2 = GameFlow.GetStringTex("btnCancel");
 		if (GameFlow.Flow.canvas_Popup == null)
 		{
-			GameObject gameObject = GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_Popup.gameObject;
-			gameObject.transform.localScale = new Vector3(3f, 3f, 1f);
-			gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
-			GameFlow.Flow.canvas_Popup = gameObject.GetComponent<Canvas_Popup>();
+			GameObject popupObj = GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_Popup.gameObject;
+			popupObj.transform.localScale = new Vector3(3f, 3f, 1f);
+			popupObj.name = popupObj.name.Replace("(Clone)", string.Empty);
+			GameFlow.Flow.canvas_Popup = popupObj.GetComponent<Canvas_Popup>();
 			GameFlow.Flow.canvas_Popup.gameObject.SetActive(true);
-			GameFlow.Flow.canvas_Popup.SetPopup(1, 0, btnText, str, btnText2, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.PointOut);
+			GameFlow.Flow.canvas_Popup.SetPopup(1, 0, btnText, message, btnText2, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.PointOut);
 		}
 		else
 		{
 			GameFlow.Flow.canvas_Popup.gameObject.SetActive(true);
-			GameFlow.Flow.canvas_Popup.SetPopup(1, 0, btnText, str, btnText2, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.PointOut);
+			GameFlow.Flow.canvas_Popup.SetPopup(1, 0, btnText, message, btnText2, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.PointOut);
 		}
 	}
 

@@ -37,9 +37,9 @@ public class CsvLoading : MonoBehaviour {
 	{
 		get {
 			if(csv == null) {
-				GameObject gameObject = new GameObject("CsvLoading");
-				csv = gameObject.AddComponent<CsvLoading>();
-				DontDestroyOnLoad(gameObject);
+				GameObject tempObj = new GameObject("CsvLoading");
+				csv = tempObj.AddComponent<CsvLoading>();
+				DontDestroyOnLoad(tempObj);
 			}
 			return csv;
 		}

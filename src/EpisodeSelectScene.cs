@@ -26,10 +26,10 @@ public class EpisodeSelectScene : MonoBehaviour {
 			
 			if(GameObject.Find("SoundResources") == null){
 				
-				GameObject obj2 = Instantiate(Resources.Load("Prefabs/SoundResources",typeof(GameObject))) as GameObject;
-				obj2.name = obj2.name.Replace("(Clone)", string.Empty);
+				GameObject soundObj = Instantiate(Resources.Load("Prefabs/SoundResources",typeof(GameObject))) as GameObject;
+				soundObj.name = soundObj.name.Replace("(Clone)", string.Empty);
 				
-				obj = obj2;
+				obj = soundObj;
 				
 			}
 			else if(obj == null)

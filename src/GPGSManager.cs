@@ -23,9 +23,9 @@ public class GPGSManager : MonoBehaviour {
 	{
 		get {
 			if(instance == null) {
-				GameObject gameObject = new GameObject("GPGSManager");
-				instance = gameObject.AddComponent<GPGSManager>();
-				DontDestroyOnLoad(gameObject);
+				GameObject tempObj = new GameObject("GPGSManager");
+				instance = tempObj.AddComponent<GPGSManager>();
+				DontDestroyOnLoad(tempObj);
 			}
 			return instance;
 		}

@@ -734,8 +734,8 @@ public class GameFlow : MonoBehaviour {
 
 	public void SetPopup() 
 	{
-		string text													= "파일서버 접속실패";
-		string text2 												= GetStringTex("btnOk");
+		string stInfo													= "파일서버 접속실패";
+		string stBtn1 												= GetStringTex("btnOk");
 		if(Flow.canvas_Popup == null)
 		{
 			// The popup is taken from the OfficeBundleLoad on the object named "GameObject", not
@@ -746,7 +746,7 @@ public class GameFlow : MonoBehaviour {
 			Flow.canvas_Popup 										= tempObj.GetComponent<Canvas_Popup>();
 		}
 		Flow.canvas_Popup.gameObject.SetActive(true);
-		Flow.canvas_Popup.SetPopup (0, 0, text2, text, string.Empty, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.Normal);
+		Flow.canvas_Popup.SetPopup (0, 0, stBtn1, stInfo, string.Empty, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.Normal);
 	}
 
 	public void SetWayPoint(WayPoint point)

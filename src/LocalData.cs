@@ -23,9 +23,9 @@ public class LocalData : MonoBehaviour {
 	{
 		get {
 			if(instance == null) {
-				GameObject gameObject = new GameObject("LocalData");
-				instance = gameObject.AddComponent<LocalData>();
-				DontDestroyOnLoad(gameObject);
+				GameObject tempObj = new GameObject("LocalData");
+				instance = tempObj.AddComponent<LocalData>();
+				DontDestroyOnLoad(tempObj);
 			}		
 			return instance;
 		}

@@ -17,9 +17,9 @@ public class ServerData : MonoBehaviour {
 	{
 		get {
 			if(instance == null) {
-				GameObject gameObject = new GameObject("ServerData");
-				instance = gameObject.AddComponent<ServerData>();
-				DontDestroyOnLoad(gameObject);
+				GameObject tempObj = new GameObject("ServerData");
+				instance = tempObj.AddComponent<ServerData>();
+				DontDestroyOnLoad(tempObj);
 			}
 			return instance;
 		}

@@ -658,7 +658,7 @@ public class TheLostServer : MonoBehaviour
 		        if(GameFlow.Flow != null)
 		        {
 			        Debug.LogError(GameFlow.GetStringTex("msgConnectRetry"));
-                    string text = string.Format(GameFlow.GetStringTex("msgConnectRetry"));
+                    string msgText = string.Format(GameFlow.GetStringTex("msgConnectRetry"));
                     string btnText = GameFlow.GetStringTex("btnOk");
                     if (GameFlow.Flow.canvas_Popup == null)
                 {
@@ -668,7 +668,7 @@ public class TheLostServer : MonoBehaviour
                         GameFlow.Flow.canvas_Popup = PopupObj.GetComponent<Canvas_Popup>();
                     }
                     GameFlow.Flow.canvas_Popup.gameObject.SetActive(true);
-                    GameFlow.Flow.canvas_Popup.SetPopup(0, 0, btnText, text, string.Empty, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.eLogin);
+                    GameFlow.Flow.canvas_Popup.SetPopup(0, 0, btnText, msgText, string.Empty, string.Empty, string.Empty, Canvas_Popup.OpenPopupType.eLogin);
 
                     GameFlow.Flow.canvas_Popup.BtnMessage[0].GetComponent<Button>().onClick.RemoveAllListeners();
                     GameFlow.Flow.canvas_Popup.BtnMessage[0].GetComponent<Button>().onClick.AddListener(Close);

@@ -90,7 +90,7 @@ public class Canvas_EpisodeSelect : MonoBehaviour {
 			
 			// Integer division picks the page, e.g. episode 7 gives page 2, which shows episodes 6
 			// to 8.
-			page = (int)(GameFlow.Flow.NowPlayEpisode / 3);
+			page = GameFlow.Flow.NowPlayEpisode / 3;
 			
 		}
 		
@@ -159,7 +159,7 @@ public class Canvas_EpisodeSelect : MonoBehaviour {
 		
 		if(GameFlow.Flow.NowPlayEpisode != 0){
 			
-			page = (int)(GameFlow.Flow.NowPlayEpisode / 3);
+			page = GameFlow.Flow.NowPlayEpisode / 3;
 			
 		}
 		

@@ -164,7 +164,7 @@ public class Canvas_UserAgreements : MonoBehaviour
                 var popup = GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_Popup.gameObject;
                 popup.transform.localScale = new Vector3(1, 1, 1);
                 popup.name = popup.name.Replace("(Clone)", string.Empty);
-                GameFlow.Flow.canvas_Popup = popup.GetComponent<Canvas_Popup>() as Canvas_Popup;
+                GameFlow.Flow.canvas_Popup = popup.GetComponent<Canvas_Popup>();
             }
 
             GameFlow.Flow.canvas_Popup.gameObject.SetActive(true);
@@ -228,7 +228,7 @@ public class Canvas_UserAgreements : MonoBehaviour
             var popup = GameObject.Find("Canvas").GetComponent<CanvasBase>().canvas_Popup.gameObject;
             popup.transform.localScale = new Vector3(1, 1, 1);
             popup.name = popup.name.Replace("(Clone)", string.Empty);
-            GameFlow.Flow.canvas_Popup = popup.GetComponent<Canvas_Popup>() as Canvas_Popup;
+            GameFlow.Flow.canvas_Popup = popup.GetComponent<Canvas_Popup>();
         }
 
         GameFlow.Flow.canvas_Popup.gameObject.SetActive(true);

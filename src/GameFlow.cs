@@ -806,7 +806,7 @@ public class GameFlow : MonoBehaviour {
 		{
 			if(string.Equals(CsvLoading.Csv.StringData[count]["StringName"].ToString(), name)) 
 			{  
-				string tempString										= (string)CsvLoading.Csv.StringData[count]["Text"].ToString();
+				string tempString										= CsvLoading.Csv.StringData[count]["Text"].ToString();
 				string replace											= tempString.Replace("_",","); 
 				string csvtext											= replace.Replace("\\n","\n");
 				return csvtext;
@@ -825,7 +825,7 @@ public class GameFlow : MonoBehaviour {
 		{
 			if(string.Equals(CsvLoading.Csv.UserAgreementsData[count]["#StringName"].ToString(), name)) 
 			{  
-				string tempString										= (string)CsvLoading.Csv.UserAgreementsData[count]["텍스트"].ToString();
+				string tempString										= CsvLoading.Csv.UserAgreementsData[count]["텍스트"].ToString();
 				string replace											= tempString.Replace("_",","); 
 				string csvtext											= replace.Replace("\\n","\n");
 				return csvtext;
@@ -844,7 +844,7 @@ public class GameFlow : MonoBehaviour {
 		{
 			if(string.Equals(CsvLoading.Csv.EpisodeNoteData[i]["ep_id"].ToString(), episode.ToString()) && string.Equals(CsvLoading.Csv.EpisodeNoteData[i]["page_no"].ToString(), page.ToString()) && string.Equals(CsvLoading.Csv.EpisodeNoteData[i]["page_type"].ToString(), type.ToString()) && string.Equals(CsvLoading.Csv.EpisodeNoteData[i]["page_order"].ToString(), count.ToString()))
 			{  
-				string tempString										= (string)CsvLoading.Csv.EpisodeNoteData[i]["desc"].ToString();
+				string tempString										= CsvLoading.Csv.EpisodeNoteData[i]["desc"].ToString();
 				string replace											= tempString.Replace("_",","); 
 				string csvtext											= replace.Replace("\\n","\n");
 				return csvtext;

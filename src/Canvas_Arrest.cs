@@ -32,8 +32,6 @@ public class Canvas_Arrest : UnityEngine.MonoBehaviour
 
 	public bool arrest;
 
-	static System.Collections.Generic.Dictionary<string, int> rt;
-
 	public void ArrestSuccess(bool barrest)
 	{
 		// The progress click goes out only once per instance because nothing shown resets bCheck.

@@ -25,7 +25,7 @@ public class Canvas_Button : MonoBehaviour
             case 2:
                 ButtonObj[1].SetActive(true);
                 break;
-            case 3:
+            case (int)ButtonType.BACK:
                 ButtonObj[2].SetActive(true);
                 break;
         }

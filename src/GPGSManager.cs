@@ -71,7 +71,7 @@ public class GPGSManager : MonoBehaviour {
 		});
 	}
 
-	// The version check waits for the server login, whose data its answer reads (TheLostServer.cs:458).
+	// The version check waits for the server login, whose data its answer reads (TheLostServer, netId 11).
 	IEnumerator ServerLogin()
 	{
 		GameFlow.Flow.bServerLogin = false;
@@ -97,7 +97,7 @@ public class GPGSManager : MonoBehaviour {
 		GameFlow.Flow.bGoogleLoginCheck = false;
 		GameFlow.Flow.EpisodeType.Clear();
 
-		// The login screen goes back to its start, as after a drop out (TheLostServer.cs:547).
+		// The login screen goes back to its start, as after a drop out (TheLostServer, netId 14).
 		// Canvas_Login.ClickLogOut comes without the popup and the option panel.
 		if(GameFlow.Flow.canvas_Popup != null) {
 			GameFlow.Flow.canvas_Popup.gameObject.SetActive(false);
